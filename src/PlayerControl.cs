@@ -95,6 +95,22 @@ public partial class PlayerControl : NetworkBehaviour
    }
 		  
      
+   /// <summary>
+   /// The senders of the three commands: on the host the command runs at once.
+   /// </summary>
+   public void CallCmdSetPlayName(string Pname)
+   {
+	   if (isServer) CmdSetPlayName(Pname);
+   }
+   public void CallCmdSetPlayScore(int Pscor)
+   {
+	   if (isServer) CmdSetPlayScore(Pscor);
+   }
+   public void CallCmdSetNbBille(int PBnBil)
+   {
+	   if (isServer) CmdSetNbBille(PBnBil);
+   }
+
    //definition manquante dans unet 2017.1 -NEccessaire pour le patch de bottom up
 	private void UNetVersion() { }
 
