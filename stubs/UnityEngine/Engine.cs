@@ -77,6 +77,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			invokes.Clear();
 			toDestroy.Clear();
+			sceneToLoad = null;
 			SceneName = name;
 			building = true;
 			try
@@ -101,12 +102,7 @@ namespace UnityEngine
 		/// invokes, animations, then the destructions and the scene load asked for during the frame.</summary>
 		public static void Step()
 		{
-			if (sceneToLoad != null)
-			{
-				string s = sceneToLoad;
-				sceneToLoad = null;
-				LoadNow(s);
-			}
+			if (sceneToLoad != null) LoadNow(sceneToLoad);
 			float dt = FrameTime * Time.timeScale;
 			Time.deltaTime = dt;
 			Time.timeValue += dt;

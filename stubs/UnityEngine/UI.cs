@@ -55,6 +55,12 @@ namespace UnityEngine.UI
 	public class Toggle : Behaviour
 	{
 		public bool isOn;
+		public ToggleGroup group;
+	}
+
+	/// <summary>Toggles of one group: at most one is on.</summary>
+	public class ToggleGroup : Behaviour
+	{
 	}
 
 	public class Slider : Behaviour
