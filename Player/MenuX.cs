@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Audio;
 using UnityEngine.UI;
 
 /// <summary>
@@ -33,7 +34,8 @@ public static class MenuX
 
 	public static void Build()
 	{
-		Kit.Obj("Bmenu").Add<Bmenu>();
+		RenderSettings.skybox = Kit.Mat("CielMenu");
+		Kit.Obj("Bmenu").Add<Bmenu>().Mixeur = new AudioMixer();
 
 		// The digits come before the intro, so that they are placed while AnimF is still 0.
 		Transform results = Kit.Obj("Resultats", null, 0, 3, 0).transform;

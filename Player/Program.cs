@@ -71,8 +71,7 @@ public class Program
 					Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
 					break;
 				case "aim":
-					Named("Viz").transform.position = Named(words[1]).transform.position;
-					break;
+					return Aim(Named(words[1]));
 				case "fire":
 					Input.Fire();
 					Engine.Step();
@@ -111,6 +110,16 @@ public class Program
 		return "scene " + scene;
 	}
 
+	/// <summary>Points the sight at the object and tells what a shot would hit there.</summary>
+	static string Aim(GameObject target)
+	{
+		GameObject viz = Named("Viz");
+		viz.transform.position = target.transform.position;
+		RaycastHit hit;
+		if (!Physics.Raycast(Vector3.zero, viz.transform.position, out hit)) return "sight on nothing";
+		return "sight on " + hit.collider.name + " " + hit.collider.tag;
+	}
+
 	/// <summary>A click on a UI element: a toggle changes first (one of a group turns on), a button
 	/// runs its handlers, then the named method of the element's scripts runs.</summary>
 	static void Click(GameObject go, string method)
@@ -123,6 +132,7 @@ public class Program
 			toggle.isOn = true;
 		}
 		Button button = go.GetComponent<Button>();
+		if (button != null && !button.enabled) throw new ArgumentException(go.name + " is not active");
 		if (method == "onClick" && button != null) button.onClick.Invoke();
 		else if (!Engine.SendMessage(go, method)) throw new ArgumentException(go.name + " has no method " + method);
 	}

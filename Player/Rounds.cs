@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Audio;
 using UnityEngine.UI;
 
 /// <summary>
@@ -13,7 +14,7 @@ public static class Rounds
 
 	public static void Build()
 	{
-		Kit.Obj("Bmenu").Add<Bmenu>();
+		Kit.Obj("Bmenu").Add<Bmenu>().Mixeur = new AudioMixer();
 		Kit.Obj("Ciel").Add<Intro>().MatSky = Kit.Mats("Ciel", 16);
 
 		Transform panneau = Kit.Obj("Tableau", null, 0, 6, 0).transform;

@@ -1,4 +1,7 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The shared state of the whole game, present in every scene: its statics carry the game from
@@ -137,6 +140,248 @@ public class Bmenu : MonoBehaviour
 	public static int VolFX;
 	public static int VolZic;
 	public static int WinLose;
+
+	/// <summary>The mixer whose music and effects volumes the options set.</summary>
+	public AudioMixer Mixeur;
+
+	private float Seconde;
+	private float TpsFin;
+	private bool Place;
+	private int OldZic = int.MinValue;
+	private int OldFX = int.MinValue;
+
+	public virtual void Start()
+	{
+		// After a load the sky comes back from black.
+		Faid = 0;
+		exposure = 0;
+		VolZic = (int)PlayerPrefs.GetFloat("VolMusic");
+		VolFX = (int)PlayerPrefs.GetFloat("VolSfx");
+		LimitDuel = PlayerPrefs.GetInt("LimitD");
+		if (TestSc == 0 || TestSc == 2)
+		{
+			Score = 0;
+			Crono = TestSc == 0 ? 200 : 0;
+			MaxCrono = TestSc == 2 ? 300 + 50 * Niv : 0;
+		}
+		if (TestSc == 3)
+		{
+			TabHScor = 1;
+			TabMatchMaker = 1;
+		}
+	}
+
+	public virtual void Update()
+	{
+		TimeVRotZ = Time.deltaTime;
+		Options();
+		Ciel();
+		if (TestSc == 0 || TestSc == 2)
+		{
+			Horloge();
+			Chiffres(Score, 10);
+			int shown = TestSc == 0 ? Crono : MaxCrono - Crono;
+			CronoUni = shown;
+			CronoDix = shown / 10;
+			CronoCent = shown / 100;
+			if (Fin == 2 || Fin == 3)
+			{
+				if (TpsFin == 0) TpsFin = Time.fixedTime + 3;
+				if (TpsFin <= Time.fixedTime) Resultats();
+			}
+		}
+		if (TestSc == 3)
+		{
+			if (Tir.NbBul.Sum() > 0) Place = true;
+			if (Place) NbBille = Tir.NbBul.Sum();
+			ScorUni = NbBille;
+			ScorDix = NbBille / 10;
+			ScorCent = NbBille / 100;
+			CronoUni = NbBilleAdv;
+			CronoDix = NbBilleAdv / 10;
+			CronoCent = NbBilleAdv / 100;
+		}
+		if (TestSc >= 0 && TestSc != 1 && AlarmTropBill != 0 && AlarmTps < Time.fixedTime)
+		{
+			// The latch holds the alarm for AlarmTropBill seconds, then lets it go.
+			if (AlarmTps == 0) AlarmTps = Time.fixedTime + AlarmTropBill;
+			else
+			{
+				AlarmTropBill = 0;
+				AlarmTps = 0;
+			}
+		}
+		if (SavPart == 1 && (TestSc == -1 || TestSc == 1)) Sauve();
+		if (TestSc == -1) Menu();
+		if (TestSc == 1 && Input.GetKeyDown(KeyCode.Escape)) RetourMCasque = 1;
+	}
+
+	/// <summary>
+	/// The round's clocks, one step a second after calibration until the round ends; the bonus
+	/// clocks, the lights' grace time and the alarm latch.
+	/// </summary>
+	private void Horloge()
+	{
+		if (Cam.OkCalibrage != 1 || Fin != 0) return;
+		if (TestSc == 0 && NbVoyantEtein == 0) TpsLose -= Time.deltaTime;
+		Seconde += Time.deltaTime;
+		if (Seconde < 1) return;
+		Seconde -= 1;
+		if (TestSc == 0)
+		{
+			if (Crono > 0) Crono--;
+			TpsBonus++;
+			TpsBonusB++;
+		}
+		if (TestSc == 2 && Crono < MaxCrono) Crono++;
+	}
+
+	/// <summary>
+	/// The places of a number: digits times step (10 in a round, where BScore moves one digit per
+	/// 10; 1 on the results screen).
+	/// </summary>
+	private static int[] Places(int n, int step)
+	{
+		int[] d = new int[8];
+		for (int i = 0; i < 8; i++, n /= 10) d[i] = (n % 10) * step;
+		return d;
+	}
+
+	private static void Chiffres(int score, int step)
+	{
+		int[] d = Places(score, step);
+		ScorUni = d[0];
+		ScorDix = d[1];
+		ScorCent = d[2];
+		ScorMille = d[3];
+		ScorDixMil = d[4];
+		ScorCentMil = d[5];
+		ScorMilMil = d[6];
+	}
+
+	/// <summary>
+	/// The end of a solo or timed round: the bonus, the new game total, the won colour and the
+	/// progression, then the results screen.
+	/// </summary>
+	private void Resultats()
+	{
+		int bonus = Score;
+		if (Fin == 2 && TestSc == 0) bonus = Score + Crono * Mathf.Max(Tir.Multi, 1);
+		int total = Fin == 2 ? ScorGame + bonus : ScorGame;
+		if (Fin == 2 && TestSc == 0) Gagne(CoulFin + 1);
+		if (Fin == 2 && TestSc == 2) Niv++;
+		Chiffres(Score, 1);
+		int[] b = Places(bonus, 1), g = Places(ScorGame, 1), n = Places(total, 1);
+		ScorBonusUni = b[0]; ScorBonusDix = b[1]; ScorBonusCent = b[2]; ScorBonusMille = b[3];
+		ScorBonusDixMil = b[4]; ScorBonusCentMil = b[5]; ScorBonusMilMil = b[6];
+		ScorGamUni = g[0]; ScorGamDix = g[1]; ScorGamCent = g[2]; ScorGamMille = g[3];
+		ScorGamDixMil = g[4]; ScorGamCentMil = g[5]; ScorGamMilMil = g[6]; ScorGamDixMilM = g[7];
+		ScorGamNewUni = n[0]; ScorGamNewDix = n[1]; ScorGamNewCent = n[2]; ScorGamNewMille = n[3];
+		ScorGamNewDixMil = n[4]; ScorGamNewCentMil = n[5]; ScorGamNewMilMil = n[6]; ScorGamNewDixMilM = n[7];
+		ScorGame = total;
+		Pret = 1;
+		Cam.OkCalibrage = 0;
+		Time.timeScale = 1;
+		TestSc = 1;
+		IntroRetour = 1;
+		SceneManager.LoadScene("MenuX");
+	}
+
+	/// <summary>
+	/// Marks a colour (1-7) won in this level; the seventh finishes the level and opens the next.
+	/// </summary>
+	public static void Gagne(int coul)
+	{
+		int[] won = Niv == 0 ? Enumerable.Range(0, 8).Select(c => TabNiv[0][c][0]).ToArray() : TabNiv[Niv][ScenCoul];
+		won[coul] = 2;
+		if (Niv == 0) TabNiv[0][coul][0] = 2;
+		if (Enumerable.Range(1, 7).Any(c => won[c] == 0)) return;
+		if (Niv == 0)
+		{
+			if (TabNiv[1][0][0] == 0) TabNiv[1][0][0] = 1;
+			return;
+		}
+		TabNiv[Niv][ScenCoul][0] = 3;
+		if (Niv < 3 && TabNiv[Niv + 1][ScenCoul][0] == 0) TabNiv[Niv + 1][ScenCoul][0] = 1;
+		if (Niv == 3 && Enumerable.Range(1, 7).All(c => TabNiv[3][c][0] == 3)) TabNiv[3][0][0] = 3;
+	}
+
+	/// <summary>
+	/// The main menu's requests: a new part, a part loaded from its slot, the duel, the quit panel.
+	/// </summary>
+	private void Menu()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape)) TabQuit = 1;
+		if (AnimF == -11 || AnimF == -13)
+		{
+			ScorGame = 0;
+			TabNiv = NewTabNiv();
+			Tir.NumPartNiv1 = Tir.NumPartNiv2 = Tir.NumPartNiv3 = 0;
+			Niv = 0;
+			if (AnimF == -13) Charge(NamPart);
+			AnimF = 0;
+			IntroRetour = 1;
+			SceneManager.LoadScene("MenuX");
+		}
+		if (ModeJ == 3 && AnimF == 4)
+		{
+			AnimF = 0;
+			TestSc = 3;
+			SceneManager.LoadScene("BubulleDuel");
+		}
+	}
+
+	/// <summary>Writes the part in its slot: name, game total and progress, under the slot's number.</summary>
+	private static void Sauve()
+	{
+		PlayerPrefs.SetString(NamPart + "Name", NamePart);
+		PlayerPrefs.SetInt(NamPart + "ScoreGame", ScorGame);
+		PlayerPrefs.SetInt(NamPart + "Save", 1);
+		PlayerPrefs.SetString(NamPart + "TabNiv", string.Join(",", TabNiv.SelectMany(n => n.SelectMany(c => c))));
+		PlayerPrefs.SetInt(NamPart + "NumPartNiv1", Tir.NumPartNiv1);
+		PlayerPrefs.SetInt(NamPart + "NumPartNiv2", Tir.NumPartNiv2);
+		PlayerPrefs.SetInt(NamPart + "NumPartNiv3", Tir.NumPartNiv3);
+		PlayerPrefs.SetInt(NamPart + "Niv", Niv);
+		string count = ModeJ == 2 ? "NbPartSavPsyko" : "NbPartSav";
+		if (PlayerPrefs.GetInt(count) < NamPart) PlayerPrefs.SetInt(count, NamPart);
+		SavPart = 0;
+	}
+
+	private static void Charge(int slot)
+	{
+		ScorGame = PlayerPrefs.GetInt(slot + "ScoreGame");
+		int[] tab = PlayerPrefs.GetString(slot + "TabNiv").Split(',').Where(v => v != string.Empty).Select(int.Parse).ToArray();
+		for (int i = 0; i < tab.Length && i < 256; i++) TabNiv[i / 64][i / 8 % 8][i % 8] = tab[i];
+		Tir.NumPartNiv1 = PlayerPrefs.GetInt(slot + "NumPartNiv1");
+		Tir.NumPartNiv2 = PlayerPrefs.GetInt(slot + "NumPartNiv2");
+		Tir.NumPartNiv3 = PlayerPrefs.GetInt(slot + "NumPartNiv3");
+		if (ModeJ == 2) Niv = PlayerPrefs.GetInt(slot + "Niv");
+	}
+
+	/// <summary>The volumes: kept across runs and set on the mixer when they change.</summary>
+	private void Options()
+	{
+		if (VolZic == OldZic && VolFX == OldFX) return;
+		if (OldZic != int.MinValue)
+		{
+			PlayerPrefs.SetFloat("VolMusic", VolZic);
+			PlayerPrefs.SetFloat("VolSfx", VolFX);
+		}
+		OldZic = VolZic;
+		OldFX = VolFX;
+		if (Mixeur != null)
+		{
+			Mixeur.SetFloat("VolMusic", VolZic);
+			Mixeur.SetFloat("VolSfx", VolFX);
+		}
+	}
+
+	/// <summary>Faid 1 fades the sky to black; otherwise it comes back to full light.</summary>
+	private static void Ciel()
+	{
+		exposure = Faid == 1 ? Mathf.Max(0, exposure - Time.deltaTime) : Mathf.Min(1, exposure + Time.deltaTime);
+		if (RenderSettings.skybox != null) RenderSettings.skybox.SetFloat("_Exposure", exposure);
+	}
 
 	/// <summary>
 	/// TabNiv[level][scene colour 1-7][light 1-7]; [n][s][0] is the receptor state of level n,

@@ -32,6 +32,7 @@ public class Play
 		return c;
 	}
 
+	public static int Seed = 7;
 	public readonly Program Player = new Program();
 	public readonly string Prefs;
 	readonly int Errors;
@@ -50,6 +51,7 @@ public class Play
 		Environment.SetEnvironmentVariable("BUBULLE_PREFS", Prefs);
 		typeof(PlayerPrefs).GetField("values", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Engine.QuitRequested = false;
+		UnityEngine.Random.InitState(Seed);
 		Time.timeScale = 1;
 		AudioListener.pause = false;
 		Program.Register();
@@ -73,5 +75,55 @@ public class Play
 		Play p = new Play(prefs);
 		p.Do("wait 18");
 		return p;
+	}
+
+	/// <summary>From the menu, a round of the mode (1 solo, 2 timed) up to its calibration.</summary>
+	public static Play Round(int mode, string prefs = null)
+	{
+		Play p = Menu(prefs);
+		for (int m = 1; m < mode; m++) p.Do("aim BtMode", "fire");
+		p.Do("aim BtJouer", "fire", "wait 11");
+		return p;
+	}
+
+	/// <summary>The bubbles a shot from the camera reaches first, with their colour.</summary>
+	public static (GameObject bubble, int colour)[] InSight()
+	{
+		return Engine.SceneObjects.Where(o => o.activeInHierarchy && o.tag.StartsWith("Bulle") && o.tag.Length == 6 && o.tag[5] < '7').Select(o =>
+		{
+			RaycastHit hit;
+			bool seen = Physics.Raycast(Vector3.zero, o.transform.position, out hit) && hit.collider.gameObject == o;
+			return (seen ? o : null, o.tag[5] - '0');
+		}).Where(b => b.Item1 != null).ToArray();
+	}
+
+	/// <summary>Shoots the object from the camera and lets the shot play out.</summary>
+	public void Shoot(GameObject target, float wait = 0.6f)
+	{
+		Find("Viz").transform.position = target.transform.position;
+		Do("fire", "wait " + wait.ToString(System.Globalization.CultureInfo.InvariantCulture));
+	}
+
+	/// <summary>How many bubbles a shot at the target would chain: the target, recoloured to the
+	/// shot's colour, and the bubbles of that colour that touch it, step by step.</summary>
+	public static int Chain(GameObject target, int colour)
+	{
+		GameObject[] same = Engine.SceneObjects.Where(o => o.activeInHierarchy && o.tag == "Bulle" + colour && o != target).ToArray();
+		var reached = new System.Collections.Generic.List<GameObject> { target };
+		for (int i = 0; i < reached.Count; i++)
+			reached.AddRange(same.Where(o => !reached.Contains(o) && Vector3.Distance(o.transform.position, reached[i].transform.position) < 1.1f));
+		return reached.Count;
+	}
+
+	/// <summary>Plays the round until one colour is left: each shot bursts a chain where it can, else
+	/// takes a bubble from the rarest colour.</summary>
+	public void ClearToOneColour()
+	{
+		for (int shots = 0; Tir.NbCoul > 1 && shots < 300; shots++)
+		{
+			var other = InSight().Where(b => b.colour != Tir.Coul).ToArray();
+			if (Tir.exploz != 0 || other.Length == 0) Do("wait 0.5");
+			else Shoot(other.OrderByDescending(b => Chain(b.bubble, Tir.Coul) >= 4 ? 1000 + Chain(b.bubble, Tir.Coul) : -Tir.NbBul[b.colour]).First().bubble);
+		}
 	}
 }

@@ -65,7 +65,7 @@ public class PlayerTests
 	public void PlayAtLevelZeroLoadsTheSoloRoundWhereCalibrationAndPlacementHappen()
 	{
 		Play p = Play.Menu();
-		Assert.Equal("scene Bubulle", p.Do("aim BtJouer", "fire", "wait 4").Trim());
+		Assert.EndsWith("scene Bubulle", p.Do("aim BtJouer", "fire", "wait 4"));
 		Assert.Equal(0, Bmenu.TestSc);
 		Assert.Equal(0, Cam.OkCalibrage);
 		Assert.Equal(Tir.NumPart + 1, Tir.NbBul.Sum());

@@ -159,7 +159,7 @@ namespace UnityEngine
 
 		static bool Runs(MonoBehaviour b)
 		{
-			return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
+			return !b.destroyed && !b.dying && b.enabled && b.gameObject.activeInHierarchy;
 		}
 
 		static MethodInfo Find(Type t, string name, int args)
@@ -198,7 +198,7 @@ namespace UnityEngine
 		{
 			bool found = false;
 			foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
-				if (!b.destroyed) found |= Send(b, message, args);
+				if (!b.destroyed && !b.dying) found |= Send(b, message, args);
 			return found;
 		}
 

@@ -225,6 +225,10 @@ namespace UnityEngine
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 
+		public static int Max(int a, int b) { return Math.Max(a, b); }
+		public static float Max(float a, float b) { return Math.Max(a, b); }
+		public static float Min(float a, float b) { return Math.Min(a, b); }
+
 		/// <summary>An angle brought into 0..360.</summary>
 		public static float Repeat(float degrees)
 		{

@@ -13,6 +13,7 @@ namespace UnityEngine
 	public class Object
 	{
 		internal bool destroyed;
+		internal bool dying;
 
 		public virtual string name { get; set; }
 
@@ -34,7 +35,14 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			if (!(obj is null)) Engine.toDestroy.Add(obj);
+			if (obj is null) return;
+			Engine.toDestroy.Add(obj);
+			// A script whose object is to go gets no more messages, though the object stays until
+			// the frame ends.
+			obj.dying = true;
+			if (obj is GameObject)
+				foreach (GameObject g in Engine.Hierarchy((GameObject)obj))
+					foreach (Component c in g.components) c.dying = true;
 		}
 
 		public static bool operator ==(Object a, Object b)

@@ -26,7 +26,7 @@ namespace UnityEngine
 			force = force + f;
 		}
 
-		internal void Move(float dt)
+		internal void Move(float dt, Physics.Grid grid)
 		{
 			if (isKinematic) return;
 			velocity = velocity + force * (dt / mass);
@@ -37,7 +37,7 @@ namespace UnityEngine
 			transform.position = from + velocity * dt;
 			Collider mine = GetComponent<Collider>();
 			if (mine == null || !mine.enabled || mine.isTrigger) return;
-			foreach (Collider other in Physics.Colliders())
+			foreach (Collider other in grid.Near(mine))
 			{
 				if (other == mine || other.isTrigger || other.gameObject == gameObject) continue;
 				Rigidbody body = other.GetComponent<Rigidbody>();
@@ -195,32 +195,83 @@ namespace UnityEngine
 			return false;
 		}
 
-		/// <summary>One fixed step: bodies move (those nearest the way gravity leads first), then triggers.</summary>
+		/// <summary>The enabled colliders sorted into cells of 2 units; the large ones stand apart.</summary>
+		internal class Grid
+		{
+			Dictionary<(int, int, int), List<Collider>> cells = new Dictionary<(int, int, int), List<Collider>>();
+			List<Collider> large = new List<Collider>();
+
+			internal static bool IsLarge(Collider c)
+			{
+				return !(c is SphereCollider) || ((SphereCollider)c).WorldRadius > 1;
+			}
+
+			static (int, int, int) Cell(Vector3 p)
+			{
+				return ((int)Math.Floor(p.x / 2), (int)Math.Floor(p.y / 2), (int)Math.Floor(p.z / 2));
+			}
+
+			public Grid(IEnumerable<Collider> colliders)
+			{
+				foreach (Collider c in colliders)
+				{
+					if (IsLarge(c))
+					{
+						large.Add(c);
+						continue;
+					}
+					List<Collider> l;
+					if (!cells.TryGetValue(Cell(c.Center), out l)) cells[Cell(c.Center)] = l = new List<Collider>();
+					l.Add(c);
+				}
+			}
+
+			/// <summary>The colliders that may touch this one.</summary>
+			public IEnumerable<Collider> Near(Collider c)
+			{
+				if (IsLarge(c))
+				{
+					foreach (List<Collider> l in cells.Values) foreach (Collider o in l) yield return o;
+				}
+				else
+				{
+					var (x, y, z) = Cell(c.Center);
+					for (int i = -1; i <= 1; i++)
+						for (int j = -1; j <= 1; j++)
+							for (int k = -1; k <= 1; k++)
+							{
+								List<Collider> l;
+								if (cells.TryGetValue((x + i, y + j, z + k), out l)) foreach (Collider o in l) yield return o;
+							}
+				}
+				foreach (Collider o in large) yield return o;
+			}
+		}
+
+		/// <summary>One fixed step: bodies move (those nearest the way gravity leads first), then the
+		/// triggers meet what they overlap.</summary>
 		internal static void Step(float dt)
 		{
 			Vector3 down = gravity.normalized;
+			Collider[] all = Colliders();
+			Grid solid = new Grid(all.Where(c => !c.isTrigger));
 			foreach (Rigidbody body in Engine.SceneObjects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Rigidbody>())
 				.OrderByDescending(r => Vector3.Dot(r.transform.position, down)).ToArray())
-				if (!body.destroyed) body.Move(dt);
-			Collider[] all = Colliders();
+				if (!body.destroyed) body.Move(dt, solid);
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			foreach (Collider trigger in all.Where(c => c.isTrigger))
-				foreach (Collider other in all)
+				foreach (Collider other in solid.Near(trigger).ToArray())
 				{
-					if (other == trigger || other.gameObject == trigger.gameObject || (other.isTrigger && now.Contains((other, trigger)))) continue;
-					if (!Overlap(trigger, other)) continue;
+					if (other.gameObject == trigger.gameObject || trigger.destroyed || !Overlap(trigger, other)) continue;
 					now.Add((trigger, other));
 					bool first = !touching.Contains((trigger, other));
 					foreach (var pair in new[] { (trigger, other), (other, trigger) })
-					{
-						if (pair.Item1.destroyed || pair.Item2.destroyed) continue;
 						foreach (MonoBehaviour b in pair.Item1.gameObject.GetComponents<MonoBehaviour>())
 						{
-							if (!b.enabled || b.destroyed) continue;
+							if (!b.enabled || b.destroyed || b.dying) continue;
 							if (first) Engine.Send(b, "OnTriggerEnter", pair.Item2);
 							Engine.Send(b, "OnTriggerStay", pair.Item2);
 						}
-					}
 				}
 			touching = now;
 		}
