@@ -59,13 +59,19 @@ public static class MenuX
 		tir.LazerTir = Kit.Laser("Lazer");
 
 		// The intro: logos 0, 1, 2, the title (-1) and the mechanism (3).
-		Kit.Shape("Logo0", null, 0, 1, 20).Add<BIntro>().logo = 0;
-		BIntro logo1 = Kit.Shape("Logo1", null, 0, 0, 20).Add<BIntro>();
+		// Each intro object has its animation, which a return to the menu plays.
+		GameObject logo0 = Kit.Shape("Logo0", null, 0, 1, 20);
+		logo0.Add<Animation>();
+		logo0.Add<BIntro>().logo = 0;
+		GameObject logo1Obj = Kit.Shape("Logo1", null, 0, 0, 20);
+		logo1Obj.Add<Animation>();
+		BIntro logo1 = logo1Obj.Add<BIntro>();
 		logo1.logo = 1;
 		logo1.Decal = 0.5f;
 		GameObject logo2 = Kit.Shape("Logo2", null, 0, -1, 20, false);
 		logo2.Add<MeshFilter>().mesh.vertices = new[] { new Vector3(-0.5f, -0.5f, 0), new Vector3(0.5f, -0.5f, 0), new Vector3(0.5f, 0.5f, 0.2f), new Vector3(-0.5f, 0.5f, 0.2f) };
 		logo2.GetComponent<MeshFilter>().mesh.RecalculateNormals();
+		logo2.Add<Animation>();
 		logo2.Add<BIntro>().logo = 2;
 		GameObject titre = Kit.Shape("Titre", null, 0, 4, 20);
 		titre.Clips(Kit.Clip("TitreArv", 2, false, (2f, "DeletObj")));
@@ -205,23 +211,29 @@ public static class MenuX
 		Kit.Ui<Image>("FondPasse", scores.transform, 44, 2);
 		canvas.CanvasHSc = scores;
 
-		GameObject parties = Panel("PanneauParties", -4);
-		Kit.PanelAnim("PanneauPartiesPsyko", parties.transform, -15);
-		Kit.PanelAnim("PanneauSauve", parties.transform, -7);
-		Kit.PanelAnim("PanneauSauvePsyko", parties.transform, -14);
+		// The parts: the slots' texts, the load buttons (solo -4, timed -15) and the save buttons
+		// (-7, -14), each group closing on its own.
+		GameObject parties = Kit.Obj("PanneauParties", null, 0, 0, 8);
+		parties.Add<RectTransform>();
+		Transform charge = Kit.Obj("Charge", parties.transform).transform;
+		Kit.PanelAnim("ChargeAnim", charge, -4);
+		Kit.PanelAnim("ChargePsykoAnim", Kit.Obj("ChargePsyko", parties.transform).transform, -15);
+		Transform sauve = Kit.Obj("Sauve", parties.transform).transform;
+		Kit.PanelAnim("SauveAnim", sauve, -7);
+		Kit.PanelAnim("SauvePsykoAnim", Kit.Obj("SauvePsyko", parties.transform).transform, -14);
 		BKeyboard keyboard = Kit.Keyboard(pseudo, passe);
 		for (int k = 1; k <= 8; k++)
 		{
 			Kit.Ui<Text>("ScorePartie" + k, parties.transform, 2, k);
-			Kit.Ui<Image>("Partie" + k, parties.transform, 3, k).gameObject.Add<Button>();
+			Kit.Ui<Image>("Partie" + k, charge, 3, k).gameObject.Add<Button>();
 			InputField champ = Kit.Ui<InputField>("Champ" + k, parties.transform, 4, k);
 			champ.gameObject.Add<Image>();
 			Kit.Ui<Text>("Nom" + k, parties.transform, 5, k);
 			Kit.Ui<Text>("Info" + k, parties.transform, 6, k);
-			BtSavKeyb sauve = Kit.Ui<Image>("Sauve" + k, parties.transform).gameObject.Add<BtSavKeyb>();
-			sauve.Bt = k;
-			sauve.TextKeyb = keyboard.TextKeyb;
-			sauve.TextSav = champ;
+			BtSavKeyb slot = Kit.Ui<Image>("Sauve" + k, sauve).gameObject.Add<BtSavKeyb>();
+			slot.Bt = k;
+			slot.TextKeyb = keyboard.TextKeyb;
+			slot.TextSav = champ;
 		}
 		canvas.CanvasLoadSav = parties;
 

@@ -37,6 +37,9 @@ public class Play
 	public readonly string Prefs;
 	readonly int Errors;
 
+	/// <summary>What the run printed on its error output: the scripts' errors.</summary>
+	public readonly StringWriter ErrorText = new StringWriter();
+
 	/// <summary>The script errors caught since this run started.</summary>
 	public int NewErrors
 	{
@@ -47,6 +50,7 @@ public class Play
 	{
 		foreach (var f in Start) f.Key.SetValue(null, Copy(f.Value));
 		Errors = Engine.Errors;
+		Console.SetError(ErrorText);
 		Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "bubulle-test-" + Guid.NewGuid() + ".txt");
 		Environment.SetEnvironmentVariable("BUBULLE_PREFS", Prefs);
 		typeof(PlayerPrefs).GetField("values", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

@@ -151,12 +151,17 @@ namespace UnityEngine
 
 		public static Quaternion Inverse(Quaternion q)
 		{
+			if (q.IsIdentity) return identity;
 			Quaternion u = q.Unit;
 			return new Quaternion(-u.x, -u.y, -u.z, u.w);
 		}
 
+		bool IsIdentity { get { return x == 0 && y == 0 && z == 0; } }
+
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
+			if (a.IsIdentity) return b;
+			if (b.IsIdentity) return a;
 			a = a.Unit;
 			b = b.Unit;
 			return new Quaternion(
@@ -168,6 +173,7 @@ namespace UnityEngine
 
 		public static Vector3 operator *(Quaternion q, Vector3 v)
 		{
+			if (q.IsIdentity) return v;
 			q = q.Unit;
 			Vector3 u = new Vector3(q.x, q.y, q.z);
 			Vector3 t = 2 * Vector3.Cross(u, v);

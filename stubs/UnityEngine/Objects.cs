@@ -164,7 +164,10 @@ namespace UnityEngine
 
 		public T[] GetComponents<T>()
 		{
-			return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
+			List<T> found = new List<T>();
+			foreach (Component c in components)
+				if (!c.destroyed && c is T) found.Add((T)(object)c);
+			return found.ToArray();
 		}
 
 		/// <summary>The active objects of the scene that carry this tag, in creation order.</summary>

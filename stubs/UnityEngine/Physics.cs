@@ -15,6 +15,7 @@ namespace UnityEngine
 		public float mass = 1;
 		public Vector3 velocity;
 		Vector3 force;
+		Collider restsOn;
 
 		public void AddForce(float x, float y, float z)
 		{
@@ -29,26 +30,22 @@ namespace UnityEngine
 		internal void Move(float dt, Physics.Grid grid)
 		{
 			if (isKinematic) return;
+			// A body at rest stays so while nothing pushes it and what holds it is still there, at rest.
+			if (restsOn != null && force == Vector3.zero && velocity == Vector3.zero && !restsOn.destroyed && restsOn.enabled
+				&& restsOn.gameObject.activeInHierarchy && Physics.Grid.Resting(restsOn.GetComponent<Rigidbody>())) return;
+			restsOn = null;
 			velocity = velocity + force * (dt / mass);
 			force = Vector3.zero;
 			if (useGravity) velocity = velocity + Physics.gravity * dt;
 			if (velocity == Vector3.zero) return;
 			Vector3 from = transform.position;
 			transform.position = from + velocity * dt;
-			Collider mine = GetComponent<Collider>();
+			SphereCollider mine = GetComponent<SphereCollider>();
 			if (mine == null || !mine.enabled || mine.isTrigger) return;
-			foreach (Collider other in grid.Near(mine))
-			{
-				if (other == mine || other.isTrigger || other.gameObject == gameObject) continue;
-				Rigidbody body = other.GetComponent<Rigidbody>();
-				if (body != null && body.velocity != Vector3.zero) continue;
-				if (Physics.Overlap(mine, other))
-				{
-					transform.position = from;
-					velocity = Vector3.zero;
-					return;
-				}
-			}
+			restsOn = grid.Blocker(mine, mine.Center, mine.WorldRadius);
+			if (restsOn == null) return;
+			transform.position = from;
+			velocity = Vector3.zero;
 		}
 	}
 
@@ -174,19 +171,21 @@ namespace UnityEngine
 			return hit.collider != null;
 		}
 
+		/// <summary>Whether a sphere at this place touches the collider.</summary>
+		static bool Overlap(Vector3 center, float radius, Collider b)
+		{
+			if (b is SphereCollider) return Vector3.Distance(center, b.Center) < radius + ((SphereCollider)b).WorldRadius;
+			BoxCollider box = (BoxCollider)b;
+			Vector3 p = box.Local(center), h = box.HalfExtents;
+			Vector3 q = new Vector3(Math.Max(-h.x, Math.Min(h.x, p.x)), Math.Max(-h.y, Math.Min(h.y, p.y)), Math.Max(-h.z, Math.Min(h.z, p.z)));
+			return (p - q).magnitude < radius;
+		}
+
 		internal static bool Overlap(Collider a, Collider b)
 		{
 			if (a is BoxCollider && b is SphereCollider) return Overlap(b, a);
 			SphereCollider s = a as SphereCollider;
-			if (s != null && b is SphereCollider)
-				return Vector3.Distance(s.Center, b.Center) < s.WorldRadius + ((SphereCollider)b).WorldRadius;
-			if (s != null && b is BoxCollider)
-			{
-				BoxCollider box = (BoxCollider)b;
-				Vector3 p = box.Local(s.Center), h = box.HalfExtents;
-				Vector3 q = new Vector3(Math.Max(-h.x, Math.Min(h.x, p.x)), Math.Max(-h.y, Math.Min(h.y, p.y)), Math.Max(-h.z, Math.Min(h.z, p.z)));
-				return (p - q).magnitude < s.WorldRadius;
-			}
+			if (s != null) return Overlap(s.Center, s.WorldRadius, b);
 			if (a is BoxCollider && b is BoxCollider)
 			{
 				Vector3 d = a.Center - b.Center, ha = ((BoxCollider)a).HalfExtents, hb = ((BoxCollider)b).HalfExtents;
@@ -195,56 +194,103 @@ namespace UnityEngine
 			return false;
 		}
 
-		/// <summary>The enabled colliders sorted into cells of 2 units; the large ones stand apart.</summary>
+		/// <summary>The enabled solid colliders of one step: spheres sorted into cells of 2 units with their
+		/// place and size taken once, the large ones apart.</summary>
 		internal class Grid
 		{
-			Dictionary<(int, int, int), List<Collider>> cells = new Dictionary<(int, int, int), List<Collider>>();
-			List<Collider> large = new List<Collider>();
-
-			internal static bool IsLarge(Collider c)
+			internal struct Entry
 			{
-				return !(c is SphereCollider) || ((SphereCollider)c).WorldRadius > 1;
+				public Collider collider;
+				public Vector3 center;
+				public float radius;
+				public Rigidbody body;
 			}
 
-			static (int, int, int) Cell(Vector3 p)
+			Dictionary<(int, int, int), List<Entry>> cells = new Dictionary<(int, int, int), List<Entry>>();
+			List<Collider> large = new List<Collider>();
+
+			static int Cell(float v)
 			{
-				return ((int)Math.Floor(p.x / 2), (int)Math.Floor(p.y / 2), (int)Math.Floor(p.z / 2));
+				return (int)Math.Floor(v / 2);
 			}
 
 			public Grid(IEnumerable<Collider> colliders)
 			{
 				foreach (Collider c in colliders)
 				{
-					if (IsLarge(c))
+					SphereCollider sphere = c as SphereCollider;
+					if (sphere == null || sphere.WorldRadius > 1)
 					{
 						large.Add(c);
 						continue;
 					}
-					List<Collider> l;
-					if (!cells.TryGetValue(Cell(c.Center), out l)) cells[Cell(c.Center)] = l = new List<Collider>();
-					l.Add(c);
+					Entry e = new Entry { collider = c, center = c.Center, radius = sphere.WorldRadius, body = c.GetComponent<Rigidbody>() };
+					var key = (Cell(e.center.x), Cell(e.center.y), Cell(e.center.z));
+					List<Entry> l;
+					if (!cells.TryGetValue(key, out l)) cells[key] = l = new List<Entry>();
+					l.Add(e);
 				}
 			}
 
-			/// <summary>The colliders that may touch this one.</summary>
-			public IEnumerable<Collider> Near(Collider c)
+			/// <summary>The spheres whose cells a sphere at this place reaches, or all of them.</summary>
+			IEnumerable<Entry> Near(Vector3 c, float r, bool all)
 			{
-				if (IsLarge(c))
+				if (all)
 				{
-					foreach (List<Collider> l in cells.Values) foreach (Collider o in l) yield return o;
+					foreach (List<Entry> l in cells.Values) foreach (Entry e in l) yield return e;
+					yield break;
 				}
-				else
+				for (int x = Cell(c.x - r - 1); x <= Cell(c.x + r + 1); x++)
+					for (int y = Cell(c.y - r - 1); y <= Cell(c.y + r + 1); y++)
+						for (int z = Cell(c.z - r - 1); z <= Cell(c.z + r + 1); z++)
+						{
+							List<Entry> l;
+							if (cells.TryGetValue((x, y, z), out l)) foreach (Entry e in l) yield return e;
+						}
+			}
+
+			internal static bool Resting(Rigidbody body)
+			{
+				return body == null || (body.velocity.x == 0 && body.velocity.y == 0 && body.velocity.z == 0);
+			}
+
+			/// <summary>The solid collider, with no body or with its body at rest, that a sphere at this
+			/// place meets, or null.</summary>
+			public Collider Blocker(Collider mine, Vector3 center, float radius)
+			{
+				foreach (Entry e in Near(center, radius, false))
 				{
-					var (x, y, z) = Cell(c.Center);
-					for (int i = -1; i <= 1; i++)
-						for (int j = -1; j <= 1; j++)
-							for (int k = -1; k <= 1; k++)
-							{
-								List<Collider> l;
-								if (cells.TryGetValue((x + i, y + j, z + k), out l)) foreach (Collider o in l) yield return o;
-							}
+					if (e.collider == mine || !Resting(e.body)) continue;
+					float reach = radius + e.radius;
+					Vector3 d = center - e.center;
+					if (d.x * d.x + d.y * d.y + d.z * d.z < reach * reach) return e.collider;
 				}
-				foreach (Collider o in large) yield return o;
+				foreach (Collider o in large)
+					if (o != mine && Resting(o.GetComponent<Rigidbody>()) && Overlap(center, radius, o)) return o;
+				return null;
+			}
+
+			/// <summary>The colliders that the trigger overlaps.</summary>
+			public IEnumerable<Collider> Touching(Collider trigger)
+			{
+				BoxCollider box = trigger as BoxCollider;
+				SphereCollider sphere = trigger as SphereCollider;
+				Quaternion inverse = box == null ? Quaternion.identity : Quaternion.Inverse(box.transform.rotation);
+				Vector3 center = trigger.Center, h = box == null ? Vector3.zero : box.HalfExtents;
+				float radius = sphere == null ? 0 : sphere.WorldRadius;
+				foreach (Entry e in Near(center, radius, box != null || radius > 1))
+				{
+					if (box == null)
+					{
+						if (Vector3.Distance(center, e.center) < radius + e.radius) yield return e.collider;
+						continue;
+					}
+					Vector3 p = inverse * (e.center - center);
+					Vector3 q = new Vector3(Math.Max(-h.x, Math.Min(h.x, p.x)), Math.Max(-h.y, Math.Min(h.y, p.y)), Math.Max(-h.z, Math.Min(h.z, p.z)));
+					if ((p - q).magnitude < e.radius) yield return e.collider;
+				}
+				foreach (Collider o in large)
+					if (Overlap(trigger, o)) yield return o;
 			}
 		}
 
@@ -260,9 +306,9 @@ namespace UnityEngine
 				if (!body.destroyed) body.Move(dt, solid);
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			foreach (Collider trigger in all.Where(c => c.isTrigger))
-				foreach (Collider other in solid.Near(trigger).ToArray())
+				foreach (Collider other in solid.Touching(trigger).ToArray())
 				{
-					if (other.gameObject == trigger.gameObject || trigger.destroyed || !Overlap(trigger, other)) continue;
+					if (other.gameObject == trigger.gameObject || trigger.destroyed) continue;
 					now.Add((trigger, other));
 					bool first = !touching.Contains((trigger, other));
 					foreach (var pair in new[] { (trigger, other), (other, trigger) })
