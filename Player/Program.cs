@@ -12,7 +12,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Program
 {
-	string scene;
+	int loads;
 
 	public static void Register()
 	{
@@ -40,7 +40,7 @@ public class Program
 	public string Start()
 	{
 		Engine.LoadNow("MenuX");
-		scene = Engine.SceneName;
+		loads = Engine.Loads;
 		return "scene MenuX";
 	}
 
@@ -105,9 +105,9 @@ public class Program
 		{
 			return "error: " + e.Message;
 		}
-		if (Engine.SceneName == scene) return string.Empty;
-		scene = Engine.SceneName;
-		return "scene " + scene;
+		if (Engine.Loads == loads) return string.Empty;
+		loads = Engine.Loads;
+		return "scene " + Engine.SceneName;
 	}
 
 	/// <summary>Points the sight at the object and tells what a shot would hit there.</summary>

@@ -45,7 +45,7 @@ public static class Show
 	public static string Screen()
 	{
 		StringBuilder s = new StringBuilder();
-		s.AppendLine("scene " + Engine.SceneName + "  time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
+		s.AppendLine("scene " + Engine.SceneName + "  time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + (Time.timeScale == 0 ? "  paused" : string.Empty));
 		s.AppendLine("panels: " + string.Join(" ", Active.Where(o => o.name.StartsWith("Panneau") && o.transform.parent == null).Select(o => o.name)));
 		s.AppendLine("buttons: " + string.Join(" ", Active.Where(o => (o.tag == "Bouton" || o.tag == "Recepteur") && o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled).Select(o => o.name)));
 		s.AppendLine("texts: " + string.Join(" ", Active.Select(o => o.GetComponent<Text>()).Where(t => t != null && t.enabled && t.text != string.Empty)

@@ -24,8 +24,10 @@ namespace UnityEngine
 		static bool building;
 		internal static string sceneToLoad;
 
-		/// <summary>The scene now loaded, and the count of script errors caught since the start.</summary>
+		/// <summary>The scene now loaded, how many loads so far, and the count of script errors caught since
+		/// the start.</summary>
 		public static string SceneName { get; private set; }
+		public static int Loads { get; private set; }
 		public static int Errors { get; private set; }
 		public static bool QuitRequested { get; internal set; }
 
@@ -79,6 +81,7 @@ namespace UnityEngine
 			toDestroy.Clear();
 			sceneToLoad = null;
 			SceneName = name;
+			Loads++;
 			building = true;
 			try
 			{
