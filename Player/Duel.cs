@@ -32,7 +32,9 @@ public static class Duel
 		Kit.Ui<Image>("FondPasse", connexion.transform, 44, 2);
 		Kit.Ui<RectTransform>("Connexion", connexion.transform, -10);
 		Kit.Ui<Image>("Erreur", connexion.transform, 11, 1);
-		Kit.Ui<Text>("ErreurPasse", connexion.transform, 11, 2).enabled = false;
+		Text erreurPasse = Kit.Ui<Text>("ErreurPasse", connexion.transform, 11, 2);
+		erreurPasse.text = "Wrong password";
+		erreurPasse.enabled = false;
 		Kit.Ui<Text>("ErreurPartie", connexion.transform, 11, 3).enabled = false;
 		canvas.CanvasHSc = canvas.CanvasPseudo = connexion;
 		Kit.Keyboard(pseudo, passe);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Audio;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 
@@ -9,6 +10,16 @@ using UnityEngine.UI;
 /// </summary>
 public static class Kit
 {
+	/// <summary>The game's shared state, with its mixer and the online server's address (BUBULLE_SERVER,
+	/// by default this machine's stand-in server).</summary>
+	public static Bmenu Menu()
+	{
+		Bmenu b = Obj("Bmenu").Add<Bmenu>();
+		b.Mixeur = new AudioMixer();
+		b.Serveur = Environment.GetEnvironmentVariable("BUBULLE_SERVER") ?? "http://127.0.0.1:8642/";
+		return b;
+	}
+
 	public static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
 	{
 		GameObject go = new GameObject(name);

@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Audio;
 using UnityEngine.UI;
 
 /// <summary>
@@ -35,7 +34,7 @@ public static class MenuX
 	public static void Build()
 	{
 		RenderSettings.skybox = Kit.Mat("CielMenu");
-		Kit.Obj("Bmenu").Add<Bmenu>().Mixeur = new AudioMixer();
+		Kit.Menu();
 
 		// The digits come before the intro, so that they are placed while AnimF is still 0.
 		Transform results = Kit.Obj("Resultats", null, 0, 3, 0).transform;
@@ -206,7 +205,9 @@ public static class MenuX
 		Kit.Ui<Button>("EnvoiScore", scores.transform, 10);
 		Kit.Ui<RectTransform>("Connexion", scores.transform, -10);
 		Kit.Ui<Image>("Erreur", scores.transform, 11, 1);
-		Kit.Ui<Text>("ErreurPasse", scores.transform, 11, 2).enabled = false;
+		Text erreurPasse = Kit.Ui<Text>("ErreurPasse", scores.transform, 11, 2);
+		erreurPasse.text = "Wrong password";
+		erreurPasse.enabled = false;
 		Kit.Ui<Text>("ErreurPartie", scores.transform, 11, 3).enabled = false;
 		Kit.Ui<Image>("FondPasse", scores.transform, 44, 2);
 		canvas.CanvasHSc = scores;

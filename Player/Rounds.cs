@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Audio;
 using UnityEngine.UI;
 
 /// <summary>
@@ -14,7 +13,7 @@ public static class Rounds
 
 	public static void Build()
 	{
-		Kit.Obj("Bmenu").Add<Bmenu>().Mixeur = new AudioMixer();
+		Kit.Menu();
 		Kit.Obj("Ciel").Add<Intro>().MatSky = Kit.Mats("Ciel", 16);
 
 		Transform panneau = Kit.Obj("Tableau", null, 0, 6, 0).transform;

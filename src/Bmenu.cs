@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 /// <summary>
 /// The shared state of the whole game, present in every scene: its statics carry the game from
@@ -144,11 +145,17 @@ public class Bmenu : MonoBehaviour
 	/// <summary>The mixer whose music and effects volumes the options set.</summary>
 	public AudioMixer Mixeur;
 
+	/// <summary>The address of the game's online server.</summary>
+	public string Serveur;
+
 	private float Seconde;
 	private float TpsFin;
 	private bool Place;
 	private int OldZic = int.MinValue;
 	private int OldFX = int.MinValue;
+	private int OldHScor;
+	private int Recharge;
+	private string Echec;
 
 	public virtual void Start()
 	{
@@ -169,11 +176,14 @@ public class Bmenu : MonoBehaviour
 			TabHScor = 1;
 			TabMatchMaker = 1;
 		}
+		foreach (BText b in FindObjectsOfType<BText>())
+			if (b.System == 10 && b.GetComponent<Button>() != null) b.GetComponent<Button>().onClick.AddListener(EnvoiScore);
 	}
 
 	public virtual void Update()
 	{
 		TimeVRotZ = Time.deltaTime;
+		EnLigne();
 		Options();
 		Ciel();
 		if (TestSc == 0 || TestSc == 2)
@@ -356,6 +366,66 @@ public class Bmenu : MonoBehaviour
 		Tir.NumPartNiv2 = PlayerPrefs.GetInt(slot + "NumPartNiv2");
 		Tir.NumPartNiv3 = PlayerPrefs.GetInt(slot + "NumPartNiv3");
 		if (ModeJ == 2) Niv = PlayerPrefs.GetInt(slot + "Niv");
+	}
+
+	/// <summary>
+	/// The online server: the high-score table when its panel opens (and again after a sign-in or
+	/// an upload), the check of the pseudo's password once both are typed.
+	/// </summary>
+	private void EnLigne()
+	{
+		if (TabHScor == 0) connecterreur = 0;
+		// A new table waits a frame, so that the panel sees connecterreur at 0 and takes it afresh.
+		if (TabHScor == 1 && (OldHScor == 0 || Recharge == 1)) Tableau();
+		if (Recharge > 0) Recharge--;
+		OldHScor = TabHScor;
+		string pair = pseudo + "\t" + motdepasse;
+		if (pseudo == string.Empty || motdepasse == string.Empty || BtPseudo != 0 || BtPassw != 0 || BtSav != 0 || VerifPass != 0 || pair == Echec) return;
+		string owner = PlayerPrefs.GetString(NamPart + "Pseudo");
+		if (owner != string.Empty && owner != pseudo)
+		{
+			VerifPass = -2;
+			return;
+		}
+		WWW www = new WWW(Serveur + "check?pseudo=" + WWW.EscapeURL(pseudo) + "&pass=" + WWW.EscapeURL(motdepasse));
+		Echec = www.error == null ? null : pair;
+		if (www.text == "-1") VerifPass = -1;
+		if (www.text != "1") return;
+		VerifPass = 1;
+		ModifPseudo = 0;
+		connecterreur = 0;
+		Recharge = 2;
+	}
+
+	/// <summary>The table, best first: ranks, pseudos and scores one row a line; the pseudo's row and best.</summary>
+	private void Tableau()
+	{
+		WWW www = new WWW(Serveur + "scores");
+		if (www.error != null)
+		{
+			connecterreur = 1;
+			return;
+		}
+		string[][] rows = www.text.Split('\n').Where(l => l != string.Empty).Select(l => l.Split('\t')).ToArray();
+		T1Score = string.Join("\n", rows.Select((r, i) => (i + 1).ToString()));
+		T2Score = string.Join("\n", rows.Select(r => r[0]));
+		T3Score = string.Join("\n", rows.Select(r => r[1]));
+		nLignes = rows.Length;
+		int ligne = System.Array.FindIndex(rows, r => r[0] == pseudo);
+		NumLigne = ligne + 1;
+		BestScore = ligne >= 0 ? int.Parse(rows[ligne][1]) : 0;
+		connecterreur = 3;
+	}
+
+	/// <summary>The save-score button: the game total goes up for the pseudo, then the table again.</summary>
+	public void EnvoiScore()
+	{
+		WWW www = new WWW(Serveur + "upload?pseudo=" + WWW.EscapeURL(pseudo) + "&pass=" + WWW.EscapeURL(motdepasse) + "&score=" + ScorGame);
+		if (www.text == "-1") VerifPass = -1;
+		if (www.text != "1") return;
+		PlayerPrefs.SetString(NamPart + "Pseudo", pseudo);
+		connecterreur = 0;
+		Recharge = 2;
 	}
 
 	/// <summary>The volumes: kept across runs and set on the mixer when they change.</summary>

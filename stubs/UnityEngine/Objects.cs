@@ -33,6 +33,12 @@ namespace UnityEngine
 			return copy;
 		}
 
+		/// <summary>The enabled or not components of this type on the scene's active objects.</summary>
+		public static T[] FindObjectsOfType<T>() where T : Component
+		{
+			return Engine.SceneObjects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToArray();
+		}
+
 		public static void Destroy(Object obj)
 		{
 			if (obj is null) return;
