@@ -24,6 +24,11 @@ public static class Duel
 	{
 		Rounds.Build();
 		AffCanvasDuel canvas = Kit.Obj("Lobby").Add<AffCanvasDuel>();
+		// The field goes when a replay starts; a fresh one is copied from its template.
+		GameObject.Find("Champ").Add<BullDep>();
+		Bulle bulle = GameObject.FindGameObjectsWithTag("Bulle")[0].GetComponent<Bulle>();
+		GameObject champ = Rounds.Field(bulle.BillBB, bulle.prefabExplozBul);
+		champ.Add<BullDep>();
 
 		GameObject connexion = Kit.Obj("PanneauConnexion", null, 0, 0, 8);
 		connexion.SetActive(false);
@@ -65,6 +70,7 @@ public static class Duel
 		Kit.Ui<Text>("LigneNom", ligne.transform);
 		GameObject reseau = Kit.Obj("Reseau");
 		NetworkManager manager = reseau.Add<NetworkManager>();
+		manager.matchHost = GameObject.Find("Bmenu").GetComponent<Bmenu>().Serveur;
 		GameObject joueur = Kit.Shape("Joueur");
 		joueur.Add<PlayerControl>();
 		manager.playerPrefab = Engine.Prefab(joueur);
@@ -72,6 +78,7 @@ public static class Duel
 		control.manager = manager;
 		control.ListMatch = lignes;
 		control.PrefabBtMatch = Engine.Prefab(ligne);
+		control.PrefabChamp = Engine.Prefab(champ);
 
 		// The round's panels: names, gauges and colours left of both players; the result.
 		GameObject jeu = Kit.Obj("PanneauJeu", null, 0, 4, 8);
@@ -92,7 +99,7 @@ public static class Duel
 		score.transform.GetChild(0).GetComponent<Text>().enabled = score.transform.GetChild(1).GetComponent<Text>().enabled = false;
 		Transform quitDuel = Panel("QuitterDuel", 22, score.transform).transform;
 		Action("QuitteDuel", quitDuel);
-		Panel("Rejouer", 23, score.transform);
+		Panel("Rejouer", 23, score.transform).Add<Button>();
 		Kit.Ui<Image>("RejouerFond", score.transform, 23, 1);
 		Kit.Ui<Text>("RejouerTexte", score.transform, 23, 2).text = "Rejouer";
 		for (int p = 1; p <= 3; p++)

@@ -16,6 +16,90 @@ public partial class NetWorkControl : MonoBehaviour
 	private float delailist;
 	
 	public NetworkManager manager;
+	public GameObject PrefabChamp;
+
+	private int Quitte;
+	private int Menu;
+
+	/// <summary>
+	/// The replay button (BText 23, Bt 0) asks for a new round.
+	/// </summary>
+	public virtual void Start()
+	{
+		foreach (BText b in FindObjectsOfType<BText>())
+			if (b.System == 23 && b.Bt == 0 && b.GetComponent<Button>() != null) b.GetComponent<Button>().onClick.AddListener(Rejouer);
+	}
+
+	/// <summary>
+	/// Drives the duel from what the lobby's buttons ask: the match maker, a match created, listed
+	/// or joined, the way out, and the replay handshake with the other side.
+	/// </summary>
+	public virtual void Update()
+	{
+		if (Bmenu.RefreshList == 3) Bmenu.RefreshList = 0;
+		if (Bmenu.RefreshList == 2)
+		{
+			// The old rows go this frame; the new ones come after RempliTabMatch's wait.
+			Bmenu.RefreshList = 3;
+			Bmenu.GoMatchMaker = 4;
+		}
+		switch (Bmenu.GoMatchMaker)
+		{
+			case 1:
+				manager.StartMatchMaker();
+				break;
+			case 3:
+				manager.StartHost(manager.matchMaker.CreateMatch(Bmenu.pseudo));
+				break;
+			case 4:
+				manager.matchMaker.ListMatches(manager.matches);
+				StartCoroutine(RempliTabMatch());
+				break;
+			case 5:
+				manager.StopMatchMaker();
+				break;
+			case 6:
+				manager.StartClient(manager.matches[Bmenu.IDDMatch]);
+				break;
+			case 8:
+				for (int r = 0; r < ListMatch.transform.childCount; r++) Destroy(ListMatch.transform.GetChild(r).gameObject);
+				break;
+		}
+		Bmenu.GoMatchMaker = 0;
+		if (Bmenu.BtQuit == 1 && Quitte == 0)
+		{
+			Bmenu.BtQuitDuel = 1;
+			if (Bmenu.RePlay > 0) Tir.EtatPlayer = 6;
+		}
+		// The other side gone, or gone away for good: back to the lobby.
+		bool perdu = Bmenu.Connect >= 2 && !manager.isNetworkActive;
+		if ((Bmenu.BtQuit == 1 || Bmenu.BtQuit == 2 || Tir.EtatAdv == 6 || perdu) && Quitte == 0)
+		{
+			Quitte = 1;
+			StartCoroutine(QuitMatch());
+		}
+		if (Bmenu.BtMenu == 1 && Menu == 0)
+		{
+			Menu = 1;
+			StartCoroutine(retourMenu());
+		}
+		if (Bmenu.RePlay == 2 && Tir.EtatPlayer == 2 && Tir.EtatAdv == 2) Bmenu.RePlay = 4;
+		if (Bmenu.RePlay == 4 && Tir.EtatPlayer == 3 && Tir.EtatAdv == 3)
+		{
+			Bmenu.RePlay = 5;
+			Cam.OkCalibrage = 4;
+		}
+	}
+
+	/// <summary>
+	/// A new round: a fresh bubble field that Tir places, and this side ready for it.
+	/// </summary>
+	public virtual void Rejouer()
+	{
+		Instantiate(PrefabChamp);
+		Bmenu.RePlay = 1;
+		Tir.EtatPlayer = 2;
+	}
 	public virtual System.Collections.IEnumerator RempliTabMatch() 
 	{		
 		//temps d'attente pour plus de stabilité

@@ -96,19 +96,29 @@ public partial class PlayerControl : NetworkBehaviour
 		  
      
    /// <summary>
-   /// The senders of the three commands: on the host the command runs at once.
+   /// The senders of the three commands: on the host the command runs at once, a client writes the
+   /// argument and sends it under the command's hash to the host.
    /// </summary>
    public void CallCmdSetPlayName(string Pname)
    {
-	   if (isServer) CmdSetPlayName(Pname);
+	   if (isServer) { CmdSetPlayName(Pname); return; }
+	   NetworkWriter writer = new NetworkWriter();
+	   writer.Write(Pname);
+	   SendCommandInternal(kCmdCmdSetPlayName, writer);
    }
    public void CallCmdSetPlayScore(int Pscor)
    {
-	   if (isServer) CmdSetPlayScore(Pscor);
+	   if (isServer) { CmdSetPlayScore(Pscor); return; }
+	   NetworkWriter writer = new NetworkWriter();
+	   writer.WritePackedUInt32((uint) Pscor);
+	   SendCommandInternal(kCmdCmdSetPlayScore, writer);
    }
    public void CallCmdSetNbBille(int PBnBil)
    {
-	   if (isServer) CmdSetNbBille(PBnBil);
+	   if (isServer) { CmdSetNbBille(PBnBil); return; }
+	   NetworkWriter writer = new NetworkWriter();
+	   writer.WritePackedUInt32((uint) PBnBil);
+	   SendCommandInternal(kCmdCmdSetNbBille, writer);
    }
 
    //definition manquante dans unet 2017.1 -NEccessaire pour le patch de bottom up
