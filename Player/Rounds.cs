@@ -55,19 +55,19 @@ public static class Rounds
 		fond.transform.localScale = new Vector3(40, 40, 1);
 		fond.Add<BoxCollider>();
 
-		// The ring turns the emitter and the warning zone around the field; the overflow zone lies
-		// before it.
+		// The ring turns the emitter around the field, and opposite it, out of the balls' way, the
+		// warning zone and nearer the overflow zone, which a pile of balls grown that far meets.
 		GameObject anneau = Kit.Obj("Anneau");
 		anneau.Add<Rot>().VRotZ = -30;
-		GameObject emetteur = Kit.Obj("Emetteur", anneau.transform, 0, 3, 9);
+		GameObject emetteur = Kit.Obj("Emetteur", anneau.transform, 0, 3, 6);
 		emetteur.Add<AudioSource>();
 		emetteur.Clips(Kit.Clip("BilleMekaE", 4, true, (2f, "EmettBulle")), Kit.Clip("BilleMekaM", 3, true, (1.5f, "EmettBulle")),
 			Kit.Clip("BilleMekaH", 2, true, (1f, "EmettBulle")));
 		BulleEmett emett = emetteur.Add<BulleEmett>();
 		emett.prefabSphereBul = sphereBul;
 		emett.prefabExplozBul = explozBul;
-		Kit.Trigger("Alerte", anneau.transform, 0, -3, 11.5f, 2, 2, 1).Add<TrigerBull>().System = 1;
-		Kit.Trigger("Debordement", null, 0, 0, 8, 30, 30, 0.5f).Add<TrigerBull>().System = 0;
+		Kit.Trigger("Alerte", anneau.transform, 0, -3, 10, 2, 2, 1).Add<TrigerBull>().System = 1;
+		Kit.Trigger("Debordement", anneau.transform, 0, -3, 6.5f, 2, 2, 1).Add<TrigerBull>().System = 0;
 
 		GameObject recep = Kit.Shape("Recepteur", null, 0, -6, 12);
 		recep.tag = "Recepteur";

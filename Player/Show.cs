@@ -58,7 +58,7 @@ public static class Show
 			.Select(g => groups[g] + "=" + Reading(g))));
 		s.AppendLine("lights: " + string.Join(" ", Active.Where(o => (o.GetComponent<VoyantB>() != null || o.GetComponent<VoyantC>() != null) && o.GetComponent<Renderer>().enabled).Select(o => o.name)));
 		s.AppendLine("Bmenu: " + string.Join(" ", BmenuKeys.Select(k => k + "=" + Value(typeof(Bmenu), k))));
-		s.Append("Tir: " + string.Join(" ", TirKeys.Select(k => k + "=" + Value(typeof(Tir), k))) + " NbBul=[" + string.Join(",", Tir.NbBul) + "] OkCalibrage=" + Cam.OkCalibrage
+		s.Append("Tir: " + string.Join(" ", TirKeys.Select(k => k + "=" + Value(typeof(Tir), k))) + " NbBul=[" + string.Join(",", Tir.NbBul) + "] NbBulAdv=[" + string.Join(",", Tir.NbBulAdv) + "] OkCalibrage=" + Cam.OkCalibrage
 			+ " bubbles=" + Active.Count(o => o.tag.StartsWith("Bulle")));
 		return s.ToString();
 	}

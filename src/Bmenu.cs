@@ -164,7 +164,7 @@ public class Bmenu : MonoBehaviour
 		exposure = 0;
 		VolZic = (int)PlayerPrefs.GetFloat("VolMusic");
 		VolFX = (int)PlayerPrefs.GetFloat("VolSfx");
-		LimitDuel = PlayerPrefs.GetInt("LimitD");
+		if (LimitDuel == 0) LimitDuel = PlayerPrefs.GetInt("LimitD");
 		if (TestSc == 0 || TestSc == 2)
 		{
 			Score = 0;
@@ -176,7 +176,7 @@ public class Bmenu : MonoBehaviour
 			TabHScor = 1;
 			TabMatchMaker = 1;
 		}
-		foreach (BText b in FindObjectsOfType<BText>())
+		foreach (BText b in FindObjectsOfType<BText>(true))
 			if (b.System == 10 && b.GetComponent<Button>() != null) b.GetComponent<Button>().onClick.AddListener(EnvoiScore);
 	}
 

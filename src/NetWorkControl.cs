@@ -26,7 +26,7 @@ public partial class NetWorkControl : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		foreach (BText b in FindObjectsOfType<BText>())
+		foreach (BText b in FindObjectsOfType<BText>(true))
 			if (b.System == 23 && b.Bt == 0 && b.GetComponent<Button>() != null) b.GetComponent<Button>().onClick.AddListener(Rejouer);
 	}
 
@@ -83,7 +83,8 @@ public partial class NetWorkControl : MonoBehaviour
 			Menu = 1;
 			StartCoroutine(retourMenu());
 		}
-		if (Bmenu.RePlay == 2 && Tir.EtatPlayer == 2 && Tir.EtatAdv == 2) Bmenu.RePlay = 4;
+		// The other side may already have moved on to 3 when its 2 arrives here.
+		if (Bmenu.RePlay == 2 && Tir.EtatPlayer == 2 && Tir.EtatAdv >= 2) Bmenu.RePlay = 4;
 		if (Bmenu.RePlay == 4 && Tir.EtatPlayer == 3 && Tir.EtatAdv == 3)
 		{
 			Bmenu.RePlay = 5;
@@ -92,10 +93,15 @@ public partial class NetWorkControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A new round: a fresh bubble field that Tir places, and this side ready for it.
+	/// A new round: the last one's end and counts cleared, a fresh bubble field that Tir places, and
+	/// this side ready for it.
 	/// </summary>
 	public virtual void Rejouer()
 	{
+		Bmenu.Fin = 0;
+		Bmenu.TropBill = 0;
+		Bmenu.AlarmTropBill = 0;
+		Tir.NbBul = new int[7];
 		Instantiate(PrefabChamp);
 		Bmenu.RePlay = 1;
 		Tir.EtatPlayer = 2;

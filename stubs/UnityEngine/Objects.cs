@@ -33,10 +33,10 @@ namespace UnityEngine
 			return copy;
 		}
 
-		/// <summary>The enabled or not components of this type on the scene's active objects.</summary>
-		public static T[] FindObjectsOfType<T>() where T : Component
+		/// <summary>The components of this type on the scene's objects, active ones only unless asked.</summary>
+		public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Component
 		{
-			return Engine.SceneObjects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToArray();
+			return Engine.SceneObjects.Where(o => includeInactive || o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToArray();
 		}
 
 		public static void Destroy(Object obj)

@@ -1,0 +1,67 @@
+using System.Linq;
+using Xunit;
+
+public class DuelTests
+{
+	static void Both(Remote a, Remote b, string command, int times = 1)
+	{
+		for (int i = 0; i < times; i++)
+		{
+			a.Do(command);
+			b.Do(command);
+		}
+	}
+
+	[Fact]
+	public void TwoPlayersMeetInAMatchRaceReplayAndLeave()
+	{
+		using (Server server = new Server())
+		using (Remote a = new Remote(server.Address))
+		using (Remote b = new Remote(server.Address))
+		{
+			foreach (var (p, name) in new[] { (a, "alice"), (b, "bob") })
+			{
+				Assert.Contains("scene BubulleDuel", p.Do("wait 18", "aim BtMode", "fire", "fire", "aim BtJouer", "fire", "wait 2"));
+				p.Do("click Pseudo BtPseudoKb", "type " + name, "type enregistrement", "click MotDePasse BtPasswKb", "type pw", "type enregistrement", "wait 0.5");
+				Assert.Equal(1, p.Value("VerifPass"));
+				p.Do("click OuvreMatch OuvreMatchMaker", "wait 0.5");
+			}
+			a.Do("click Creer CreatMatch", "wait 0.5");
+			Assert.Contains(b.Do("click Choisir ChoisiMatch", "wait 1"), l => l.Contains("LigneNom=\"alice\""));
+			Assert.Contains(b.Do("click Rafraichir ListRefresh", "wait 1"), l => l.Contains("LigneNom=\"alice\""));
+			b.Do("click LigneMatch(Clone) ChoisiGame", "wait 0.5");
+			Both(a, b, "wait 1", 8);
+			Assert.Equal((2, 1, 4), (a.Value("Connect"), a.Value("OkCalibrage"), a.Value("LimitDuel")));
+			Assert.Equal((2, 1), (b.Value("Connect"), b.Value("OkCalibrage")));
+			Assert.Contains(a.Do(), l => l.Contains("PseudoAdversaire=\"bob\""));
+			Assert.Contains(b.Do(), l => l.Contains("PseudoAdversaire=\"alice\""));
+			Assert.Equal(a.Value("NbBille"), b.Value("NbBilleAdv"));
+
+			// A bursts chains: its combos speed up B's emitter until B's field overflows.
+			for (int shot = 0; shot < 150 && b.Value("EtatPlayer") == 0; shot++)
+			{
+				if (a.ShootBestChain()) Both(a, b, "wait 0.6");
+				else Both(a, b, "wait 0.3");
+			}
+			Both(a, b, "wait 1");
+			Assert.Equal((1, -1), (a.Value("EtatPlayer"), b.Value("EtatPlayer")));
+			Assert.True(a.Value("NbBille") < 170);
+
+			Both(a, b, "wait 1", 7);
+			a.Do("click Rejouer onClick");
+			b.Do("click Rejouer onClick");
+			Both(a, b, "wait 1", 10);
+			foreach (Remote p in new[] { a, b })
+			{
+				Assert.Equal((1, 0, 0, 0), (p.Value("OkCalibrage"), p.Value("RePlay"), p.Value("EtatPlayer"), p.Value("Fin")));
+				Assert.InRange(Remote.Values(p.Do(), "NbBul").Sum(), 170, 180);
+			}
+
+			a.Do("click QuitteDuel QuitPDuel");
+			Both(a, b, "wait 1", 3);
+			Assert.Equal(-1, a.Value("TestSc"));
+			Assert.Contains(b.Do(), l => l.StartsWith("panels:") && l.Contains("PanneauMatch"));
+			Assert.Equal((3, 0), (b.Value("TestSc"), b.Value("Connect")));
+		}
+	}
+}
