@@ -10,26 +10,33 @@ public class DuelRulesTests
 	}
 
 	[Fact]
-	public void PlayerControlSendsItsSyncVarsWholeThenByDirtyBits()
+	public void PlayerControlSendsItsSyncVarsWholeThenByDirtyBitsAndAClearedColourReachesTheOtherSide()
 	{
 		new Play();
 		PlayerControl host = Joueur(), copy = Joueur();
-		host.Networkplayername = "alice";
-		host.Networkplayerscore = 1234;
-		host.NetworkIndexCoul = 5;
-		Assert.Equal(7u, host.syncVarDirtyBits);
+		host.isLocalPlayer = host.isServer = true;
+		Bmenu.pseudo = "alice";
+		Bmenu.BestScore = 1234;
+		Engine.Step();
+		Assert.Equal(3u, host.syncVarDirtyBits);
 		NetworkWriter all = new NetworkWriter();
 		host.OnSerialize(all, true);
 		copy.OnDeserialize(new NetworkReader(all.ToArray()), true);
-		Assert.Equal(("alice", 1234, 5), (copy.playername, copy.playerscore, copy.IndexCoul));
-
+		Assert.Equal(("alice", 1234, -1), (copy.playername, copy.playerscore, copy.IndexCoul));
 		host.ClearAllDirtyBits();
-		host.Networkplayerscore = 99;
-		host.NetworkIndexCoul = -1;
+
+		// The host's player clears colour 5: its command sets the index, which alone goes over.
+		Tir.NbBul = new[] { 1, 1, 1, 1, 1, 0, 1 };
+		Tir.modifNbCoul = 1;
+		Engine.Step();
+		Assert.Equal((5, 4u), (host.IndexCoul, host.syncVarDirtyBits));
 		NetworkWriter changed = new NetworkWriter();
 		Assert.True(host.OnSerialize(changed, false));
 		copy.OnDeserialize(new NetworkReader(changed.ToArray()), false);
-		Assert.Equal(("alice", 99, -1), (copy.playername, copy.playerscore, copy.IndexCoul));
+		Assert.Equal(("alice", 1234, 5), (copy.playername, copy.playerscore, copy.IndexCoul));
+		Engine.Step();
+		Assert.Equal(new[] { 1, 1, 1, 1, 1, 0, 1 }, Tir.NbBulAdv);
+		Assert.Equal(("alice", 1234), (Bmenu.NameAdv, Bmenu.ScorAdv));
 		host.ClearAllDirtyBits();
 		Assert.False(host.OnSerialize(new NetworkWriter(), false));
 	}
