@@ -227,8 +227,8 @@ public class Bmenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The round's clocks, one step a second after calibration until the round ends; the bonus
-	/// clocks, the lights' grace time and the alarm latch.
+	/// The round's clocks, one step a second after calibration until the round ends: the timer, the
+	/// bonus clocks, and the lights' grace time.
 	/// </summary>
 	private void Horloge()
 	{
