@@ -59,15 +59,15 @@ public static class Rounds
 		// warning zone and nearer the overflow zone, which a pile of balls grown that far meets.
 		GameObject anneau = Kit.Obj("Anneau");
 		anneau.Add<Rot>().VRotZ = -30;
-		GameObject emetteur = Kit.Obj("Emetteur", anneau.transform, 0, 3, 6);
+		GameObject emetteur = Kit.Obj("Emetteur", anneau.transform, 0, 3, 3.5f);
 		emetteur.Add<AudioSource>();
 		emetteur.Clips(Kit.Clip("BilleMekaE", 4, true, (2f, "EmettBulle")), Kit.Clip("BilleMekaM", 3, true, (1.5f, "EmettBulle")),
 			Kit.Clip("BilleMekaH", 2, true, (1f, "EmettBulle")));
 		BulleEmett emett = emetteur.Add<BulleEmett>();
 		emett.prefabSphereBul = sphereBul;
 		emett.prefabExplozBul = explozBul;
-		Kit.Trigger("Alerte", anneau.transform, 0, -3, 10, 2, 2, 1).Add<TrigerBull>().System = 1;
-		Kit.Trigger("Debordement", anneau.transform, 0, -3, 6.5f, 2, 2, 1).Add<TrigerBull>().System = 0;
+		Kit.Trigger("Alerte", anneau.transform, 0, -3, 8, 2, 2, 1).Add<TrigerBull>().System = 1;
+		Kit.Trigger("Debordement", anneau.transform, 0, -3, 4, 2, 2, 1).Add<TrigerBull>().System = 0;
 
 		GameObject recep = Kit.Shape("Recepteur", null, 0, -6, 12);
 		recep.tag = "Recepteur";
