@@ -179,21 +179,6 @@ namespace UnityEngine
 			Vector3 t = 2 * Vector3.Cross(u, v);
 			return v + q.w * t + Vector3.Cross(u, t);
 		}
-
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				Vector3 f = this * Vector3.forward;
-				Vector3 r = this * new Vector3(1, 0, 0);
-				float pitch = -(float)Math.Asin(Math.Max(-1f, Math.Min(1f, f.y))) * Mathf.Rad2Deg;
-				float yaw = (float)Math.Atan2(f.x, f.z) * Mathf.Rad2Deg;
-				Vector3 flatRight = Quaternion.Euler(pitch, yaw, 0) * new Vector3(1, 0, 0);
-				Vector3 flatUp = Quaternion.Euler(pitch, yaw, 0) * Vector3.up;
-				float roll = (float)Math.Atan2(Vector3.Dot(r, flatUp), Vector3.Dot(r, flatRight)) * Mathf.Rad2Deg;
-				return new Vector3(Mathf.Repeat(pitch), Mathf.Repeat(yaw), Mathf.Repeat(roll));
-			}
-		}
 	}
 
 	public struct Color
@@ -234,13 +219,6 @@ namespace UnityEngine
 		public static int Max(int a, int b) { return Math.Max(a, b); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
-
-		/// <summary>An angle brought into 0..360.</summary>
-		public static float Repeat(float degrees)
-		{
-			float d = degrees % 360;
-			return d < 0 ? d + 360 : d;
-		}
 	}
 
 	public static class Random

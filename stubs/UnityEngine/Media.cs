@@ -121,13 +121,9 @@ namespace UnityEngine
 		public float volume = 1;
 		public bool isPlaying { get; private set; }
 
-		/// <summary>How many times Play was called: what would have been heard.</summary>
-		public int plays { get; private set; }
-
 		public void Play()
 		{
 			isPlaying = true;
-			plays++;
 		}
 
 		public void Stop()
@@ -184,13 +180,6 @@ namespace UnityEngine
 				if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name };
 				return s;
 			}
-		}
-
-		public bool isPlaying { get { return states.Values.Any(s => s.playing); } }
-
-		public bool IsPlaying(string name)
-		{
-			return states.ContainsKey(name) && states[name].playing;
 		}
 
 		/// <summary>Plays the clip from its start and stops the others; a clip already playing goes on.</summary>

@@ -363,7 +363,6 @@ namespace UnityEngine
 
 		public Vector3 localEulerAngles
 		{
-			get { return localRotation.eulerAngles; }
 			set { localRotation = Quaternion.Euler(value); }
 		}
 
@@ -390,11 +389,6 @@ namespace UnityEngine
 		public void Translate(Vector3 translation)
 		{
 			position = position + rotation * translation;
-		}
-
-		public Transform Find(string n)
-		{
-			return children.FirstOrDefault(c => c.name == n);
 		}
 	}
 

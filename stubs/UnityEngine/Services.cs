@@ -24,7 +24,6 @@ namespace UnityEngine
 	{
 		static HashSet<string> buttons = new HashSet<string>();
 		static HashSet<string> keys = new HashSet<string>();
-		static Dictionary<string, float> axes = new Dictionary<string, float>();
 		static bool mouse;
 
 		public static int touchCount;
@@ -41,16 +40,10 @@ namespace UnityEngine
 			keys.Add(key.ToLowerInvariant());
 		}
 
-		public static void SetAxis(string axis, float value)
-		{
-			axes[axis] = value;
-		}
-
 		internal static void EndFrame()
 		{
 			buttons.Clear();
 			keys.Clear();
-			axes.Clear();
 			mouse = false;
 		}
 
@@ -59,10 +52,10 @@ namespace UnityEngine
 		public static bool GetKeyDown(string key) { return keys.Contains(key.ToLowerInvariant()); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key.ToString().ToLowerInvariant()); }
 
+		/// <summary>No mouse moves here: the start points the sight itself.</summary>
 		public static float GetAxis(string axis)
 		{
-			float v;
-			return axes.TryGetValue(axis, out v) ? v : 0;
+			return 0;
 		}
 	}
 
@@ -129,8 +122,6 @@ namespace UnityEngine
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(FilePath)));
 			File.WriteAllLines(FilePath, Values.Select(kv => Escape(kv.Key) + "\t" + kv.Value.type + "\t" + Escape(kv.Value.value)));
 		}
-
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
 		public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
