@@ -32,17 +32,8 @@ public static class Duel
 
 		GameObject connexion = Kit.Obj("PanneauConnexion", null, 0, 0, 8);
 		connexion.SetActive(false);
-		InputField pseudo = Kit.Ui<InputField>("Pseudo", connexion.transform, 9, 1);
-		InputField passe = Kit.Ui<InputField>("MotDePasse", connexion.transform, 9, 2);
-		Kit.Ui<Image>("FondPasse", connexion.transform, 44, 2);
-		Kit.Ui<RectTransform>("Connexion", connexion.transform, -10);
-		Kit.Ui<Image>("Erreur", connexion.transform, 11, 1);
-		Text erreurPasse = Kit.Ui<Text>("ErreurPasse", connexion.transform, 11, 2);
-		erreurPasse.text = "Wrong password";
-		erreurPasse.enabled = false;
-		Kit.Ui<Text>("ErreurPartie", connexion.transform, 11, 3).enabled = false;
+		Kit.SignIn(connexion.transform);
 		canvas.CanvasHSc = canvas.CanvasPseudo = connexion;
-		Kit.Keyboard(pseudo, passe);
 
 		// The match maker: opening (34), sign-in prompt (36), waiting (37), list (39), quit (35).
 		GameObject match = Kit.Obj("PanneauMatch", null, 0, 0, 8);

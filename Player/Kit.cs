@@ -141,9 +141,19 @@ public static class Kit
 		}
 	}
 
-	/// <summary>The on-screen keyboard; it writes into the pseudo and password fields.</summary>
-	public static BKeyboard Keyboard(InputField pseudo, InputField passe)
+	/// <summary>The sign-in fields of a panel (pseudo, password, their prompt and errors) and the
+	/// on-screen keyboard that writes into them.</summary>
+	public static BKeyboard SignIn(Transform panel)
 	{
+		InputField pseudo = Ui<InputField>("Pseudo", panel, 9, 1);
+		InputField passe = Ui<InputField>("MotDePasse", panel, 9, 2);
+		Ui<RectTransform>("Connexion", panel, -10);
+		Ui<Image>("Erreur", panel, 11, 1);
+		Text erreurPasse = Ui<Text>("ErreurPasse", panel, 11, 2);
+		erreurPasse.text = "Wrong password";
+		erreurPasse.enabled = false;
+		Ui<Text>("ErreurPartie", panel, 11, 3).enabled = false;
+		Ui<Image>("FondPasse", panel, 44, 2);
 		GameObject clavier = Obj("Clavier");
 		BKeyboard keyboard = clavier.Add<BKeyboard>();
 		keyboard.Clavier = Shape("Touches", clavier.transform, 0, -2, 6);

@@ -200,16 +200,8 @@ public static class MenuX
 		Kit.Ui<RectTransform>("Tableau", scores.transform, 8);
 		foreach (int s in new[] { 71, 72, 73 }) Kit.Ui<Text>("Colonne" + s, scores.transform, s);
 		Kit.Ui<Scrollbar>("DefileScores", scores.transform, 13);
-		InputField pseudo = Kit.Ui<InputField>("Pseudo", scores.transform, 9, 1);
-		InputField passe = Kit.Ui<InputField>("MotDePasse", scores.transform, 9, 2);
 		Kit.Ui<Button>("EnvoiScore", scores.transform, 10);
-		Kit.Ui<RectTransform>("Connexion", scores.transform, -10);
-		Kit.Ui<Image>("Erreur", scores.transform, 11, 1);
-		Text erreurPasse = Kit.Ui<Text>("ErreurPasse", scores.transform, 11, 2);
-		erreurPasse.text = "Wrong password";
-		erreurPasse.enabled = false;
-		Kit.Ui<Text>("ErreurPartie", scores.transform, 11, 3).enabled = false;
-		Kit.Ui<Image>("FondPasse", scores.transform, 44, 2);
+		BKeyboard keyboard = Kit.SignIn(scores.transform);
 		canvas.CanvasHSc = scores;
 
 		// The parts: the slots' texts, the load buttons (solo -4, timed -15) and the save buttons
@@ -222,7 +214,6 @@ public static class MenuX
 		Transform sauve = Kit.Obj("Sauve", parties.transform).transform;
 		Kit.PanelAnim("SauveAnim", sauve, -7);
 		Kit.PanelAnim("SauvePsykoAnim", Kit.Obj("SauvePsyko", parties.transform).transform, -14);
-		BKeyboard keyboard = Kit.Keyboard(pseudo, passe);
 		for (int k = 1; k <= 8; k++)
 		{
 			Kit.Ui<Text>("ScorePartie" + k, parties.transform, 2, k);

@@ -113,14 +113,21 @@ public static class Rounds
 		pause.Add<MenuBBt>().Bt = 10;
 	}
 
-	/// <summary>A copy template of an emitted ball: colours 0-6, the bonus balls 7 and 8.</summary>
-	static GameObject Ball(int c, Material[] matBul, GameObject[] explozBul, GameObject[] bonus)
+	/// <summary>A ball's body: it waits for gravity, which calibration turns toward the field.</summary>
+	static GameObject Sphere(string name, string tag, Transform parent, float x, float y, float z)
 	{
-		GameObject go = Kit.Shape("Bille" + c);
-		go.tag = "Bulle" + c;
+		GameObject go = Kit.Shape(name, parent, x, y, z);
+		go.tag = tag;
 		go.Add<SphereCollider>();
 		go.Add<Rigidbody>().useGravity = false;
 		go.Add<AudioSource>();
+		return go;
+	}
+
+	/// <summary>A copy template of an emitted ball: colours 0-6, the bonus balls 7 and 8.</summary>
+	static GameObject Ball(int c, Material[] matBul, GameObject[] explozBul, GameObject[] bonus)
+	{
+		GameObject go = Sphere("Bille" + c, "Bulle" + c, null, 0, 0, 0);
 		if (c < 7)
 		{
 			go.GetComponent<Renderer>().sharedMaterial = matBul[c];
@@ -154,12 +161,8 @@ public static class Rounds
 			for (int y = 0; y < Rows; y++)
 				for (int x = 0; x < Columns; x++, n++)
 				{
-					GameObject b = Kit.Shape("Bulle" + n, champ.transform, (x - (Columns - 1) / 2f) * 1.05f, (y - (Rows - 1) / 2f) * 1.05f, 14.05f - l * 1.05f);
-					b.tag = "Bulle";
+					GameObject b = Sphere("Bulle" + n, "Bulle", champ.transform, (x - (Columns - 1) / 2f) * 1.05f, (y - (Rows - 1) / 2f) * 1.05f, 14.05f - l * 1.05f);
 					b.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
-					b.Add<SphereCollider>();
-					b.Add<Rigidbody>().useGravity = false;
-					b.Add<AudioSource>();
 					Bulle bulle = b.Add<Bulle>();
 					bulle.NumDep = n;
 					bulle.BillBB = bonus;

@@ -302,10 +302,10 @@ public class Bmenu : MonoBehaviour
 	/// </summary>
 	public static void Gagne(int coul)
 	{
-		int[] won = Niv == 0 ? Enumerable.Range(0, 8).Select(c => TabNiv[0][c][0]).ToArray() : TabNiv[Niv][ScenCoul];
-		won[coul] = 2;
+		// Level 0 keeps its colours in TabNiv[0][c][0], the others in TabNiv[Niv][ScenCoul][c].
 		if (Niv == 0) TabNiv[0][coul][0] = 2;
-		if (Enumerable.Range(1, 7).Any(c => won[c] == 0)) return;
+		else TabNiv[Niv][ScenCoul][coul] = 2;
+		if (Enumerable.Range(1, 7).Any(c => (Niv == 0 ? TabNiv[0][c][0] : TabNiv[Niv][ScenCoul][c]) == 0)) return;
 		if (Niv == 0)
 		{
 			if (TabNiv[1][0][0] == 0) TabNiv[1][0][0] = 1;
