@@ -15,6 +15,12 @@ public static class Duel
 		return panel.gameObject;
 	}
 
+	/// <summary>A panel of the match maker: it opens and shuts with the match maker's state, shut at first.</summary>
+	static GameObject Lobby(string name, int system, Transform parent)
+	{
+		return Kit.Shut(Panel(name, system, parent), "TabFermeture 1");
+	}
+
 	static void Action(string name, Transform parent)
 	{
 		Kit.Ui<Image>(name, parent).gameObject.Add<BText>();
@@ -37,22 +43,23 @@ public static class Duel
 
 		// The match maker: opening (34), sign-in prompt (36), waiting (37), list (39), quit (35).
 		GameObject match = Kit.Obj("PanneauMatch", null, 0, 0, 8);
-		Transform ouvre = Panel("OuvertureMatch", 34, match.transform).transform;
+		Transform ouvre = Lobby("OuvertureMatch", 34, match.transform).transform;
 		Action("OuvreMatch", ouvre);
 		Action("Retour", ouvre);
-		Panel("DemandePseudo", 36, match.transform);
-		Transform attente = Panel("Attente", 37, match.transform).transform;
+		Lobby("DemandePseudo", 36, match.transform);
+		Transform attente = Lobby("Attente", 37, match.transform).transform;
 		Action("Creer", attente);
 		Action("Choisir", attente);
-		Transform quitte = Panel("Quitter", 35, match.transform).transform;
+		Transform quitte = Lobby("Quitter", 35, match.transform).transform;
 		Action("QuitterAttente", quitte);
-		Transform liste = Panel("ListeMatchs", 39, match.transform).transform;
+		Transform liste = Lobby("ListeMatchs", 39, match.transform).transform;
 		Action("Rafraichir", liste);
 		RectTransform lignes = Kit.Ui<RectTransform>("Lignes", liste);
 		Kit.Ui<RectTransform>("Volet", match.transform, 24);
 		canvas.CanvasMatchM = match;
 		GameObject chargement = Kit.Obj("PanneauChargement", null, 0, 0, 8);
 		chargement.SetActive(false);
+		Kit.PanelAnim("ChargementAnim", chargement.transform, -47);
 		canvas.CanvasLoadP = chargement;
 
 		GameObject ligne = Kit.Ui<Image>("LigneMatch", null, 38).gameObject;

@@ -93,6 +93,17 @@ public static class Kit
 		return go;
 	}
 
+	/// <summary>A panel that its opening clip brings up and its closing clips shut: on the engine the
+	/// scene holds it shut until it opens.</summary>
+	public static GameObject Shut(GameObject go, params string[] closings)
+	{
+		Animation a = go.GetComponent<Animation>();
+		a.Pose("TabOuverture", Vector3.one);
+		foreach (string c in closings) a.Pose(c, Vector3.zero);
+		go.transform.localScale = Vector3.zero;
+		return go;
+	}
+
 	public static T Ui<T>(string name, Transform parent, int system = 0, int bt = 0) where T : Component
 	{
 		GameObject go = Obj(name, parent);

@@ -88,8 +88,9 @@ public static class MenuX
 		float dep = Bmenu.IntroRetour == 1 ? 3 : 17;
 		var depEvents = new[] { (0.5f, "PlayZicu"), (dep / 3, "PlayZicu"), (dep * 2 / 3, "PlayZicu"), (dep, "DepBonus") };
 		var finEvents = new[] { (0.1f, "AffCibll"), (0.5f, "PlayZicu"), (1.5f, "FaidNoir"), (3f, "FinBonus") };
+		// Its default clip plays by itself where LoadScene plays none (the duel mode).
 		stand.Clips(Kit.Clip("RecepBoDep", dep, false, depEvents), Kit.Clip("RecepBoDep02", dep, false, depEvents),
-			Kit.Clip("RecepBoFin", 3, false, finEvents), Kit.Clip("RecepBoFin02", 3, false, finEvents));
+			Kit.Clip("RecepBoFin", 3, false, finEvents), Kit.Clip("RecepBoFin02", 3, false, finEvents)).clip = "RecepBoDep";
 		stand.Add<LoadScene>();
 
 		GameObject btDif = Button("BtDifficulte", stand.transform, 0, -3, -2, 3);
@@ -153,7 +154,11 @@ public static class MenuX
 
 		Kit.Shape("Anneau", null, 0, 0, 18).Add<Rot>().VRotZ = -20;
 		GameObject musique = Kit.Obj("Musique");
-		musique.Add<PolyPlus>().Son = musique.Add<AudioSource>();
+		// The music plays from the start, silent until the intro fades it in.
+		AudioSource son = musique.Add<AudioSource>();
+		son.volume = 0;
+		son.Play();
+		musique.Add<PolyPlus>().Son = son;
 
 		BuildPanels(stand);
 	}
@@ -192,8 +197,7 @@ public static class MenuX
 		canvas.CanvasManuel = manuel;
 
 		GameObject achat = Kit.Obj("PanneauAchat", null, 0, 0, 8);
-		Kit.PanelAnim("PanneauAchatAnim", achat.transform, -18);
-		Kit.Store(achat.transform);
+		Kit.Store(Kit.Shut(Kit.PanelAnim("PanneauAchatAnim", achat.transform, -18), "TabFermeture").transform);
 		canvas.CanvasAchat = achat;
 
 		GameObject scores = Panel("PanneauScores", -10);

@@ -51,11 +51,13 @@ public class Program
 		for (int i = 0; i < frames && !Engine.QuitRequested; i++) Engine.Step();
 	}
 
-	static GameObject Named(string name)
+	/// <summary>The k-th (from 1) of the objects that the player sees under this name.</summary>
+	static GameObject Named(string name, int k = 1)
 	{
-		GameObject go = GameObject.Find(name);
-		if (go == null) throw new ArgumentException("no object named " + name);
-		return go;
+		GameObject[] seen = Show.Active.Where(o => o.name == name).ToArray();
+		if (seen.Length == 0) throw new ArgumentException("no object named " + name + " in sight");
+		if (k < 1 || k > seen.Length) throw new ArgumentException(seen.Length + " objects named " + name);
+		return seen[k - 1];
 	}
 
 	/// <summary>Runs one command and tells what it saw: what show prints, a scene that loaded, an error.</summary>
@@ -71,7 +73,7 @@ public class Program
 					Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
 					break;
 				case "aim":
-					return Aim(Named(words[1]));
+					return Aim(Named(words[1], words.Length > 2 ? int.Parse(words[2], CultureInfo.InvariantCulture) : 1));
 				case "fire":
 					Input.Fire();
 					Engine.Step();
@@ -90,7 +92,9 @@ public class Program
 					Engine.Step();
 					break;
 				case "slide":
-					Named(words[1]).GetComponent<Slider>().value = float.Parse(words[2], CultureInfo.InvariantCulture);
+					Slider slider = Named(words[1]).GetComponent<Slider>();
+					if (slider == null) throw new ArgumentException(words[1] + " is not a slider");
+					slider.value = float.Parse(words[2], CultureInfo.InvariantCulture);
 					Engine.Step();
 					break;
 				case "show":
@@ -117,7 +121,10 @@ public class Program
 		viz.transform.position = target.transform.position;
 		RaycastHit hit;
 		if (!Physics.Raycast(Vector3.zero, viz.transform.position, out hit)) return "sight on nothing";
-		return "sight on " + hit.collider.name + " " + hit.collider.tag;
+		// Where several objects share the name, which of them it is.
+		GameObject[] same = Show.Active.Where(o => o.name == hit.collider.name).ToArray();
+		string which = same.Length > 1 ? " " + (Array.IndexOf(same, hit.collider.gameObject) + 1) : string.Empty;
+		return "sight on " + hit.collider.name + which + " " + hit.collider.tag;
 	}
 
 	/// <summary>A click on a UI element: a toggle changes first (one of a group turns on), a button

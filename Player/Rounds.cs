@@ -179,7 +179,8 @@ public static class Rounds
 		for (int i = 0; i < 6; i++)
 		{
 			GameObject voix = Kit.Obj("Voix" + i, musique.transform);
-			voix.Add<AudioSource>();
+			AudioSource son = voix.Add<AudioSource>();
+			if (i < 3) son.Play();
 			if (i == 1 || i == 3 || i == 5) voix.Add<BiQuad>();
 			if (i >= 3) Voice(voix, i, 0, 1000);
 		}

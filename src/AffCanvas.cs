@@ -20,6 +20,7 @@ public class AffCanvas : MonoBehaviour
 		CanvasManuel.SetActive(false);
 		CanvasHSc.SetActive(false);
 		CanvasLoadSav.SetActive(false);
+		Bmenu.CachBt = 0;
 	}
 
 	public virtual void Update()

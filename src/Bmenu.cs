@@ -222,6 +222,7 @@ public class Bmenu : MonoBehaviour
 			}
 		}
 		if (SavPart == 1 && (TestSc == -1 || TestSc == 1)) Sauve();
+		if ((TestSc == -1 || TestSc == 1) && (AnimF == -11 || AnimF == -13)) NouvellePartie();
 		if (TestSc == -1) Menu();
 		if (TestSc == 1 && Input.GetKeyDown(KeyCode.Escape)) RetourMCasque = 1;
 	}
@@ -317,22 +318,26 @@ public class Bmenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The main menu's requests: a new part, a part loaded from its slot, the duel, the quit panel.
+	/// A new part, or a part loaded from its slot, from the main menu or the results: the main menu
+	/// again, with the part's progress.
 	/// </summary>
+	private static void NouvellePartie()
+	{
+		ScorGame = 0;
+		TabNiv = NewTabNiv();
+		Tir.NumPartNiv1 = Tir.NumPartNiv2 = Tir.NumPartNiv3 = 0;
+		Niv = 0;
+		if (AnimF == -13) Charge(NamPart);
+		AnimF = 0;
+		TestSc = -1;
+		IntroRetour = 1;
+		SceneManager.LoadScene("MenuX");
+	}
+
+	/// <summary>The main menu's requests: the duel, the quit panel.</summary>
 	private void Menu()
 	{
 		if (Input.GetKeyDown(KeyCode.Escape)) TabQuit = 1;
-		if (AnimF == -11 || AnimF == -13)
-		{
-			ScorGame = 0;
-			TabNiv = NewTabNiv();
-			Tir.NumPartNiv1 = Tir.NumPartNiv2 = Tir.NumPartNiv3 = 0;
-			Niv = 0;
-			if (AnimF == -13) Charge(NamPart);
-			AnimF = 0;
-			IntroRetour = 1;
-			SceneManager.LoadScene("MenuX");
-		}
 		if (ModeJ == 3 && AnimF == 4)
 		{
 			AnimF = 0;

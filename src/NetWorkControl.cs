@@ -171,6 +171,8 @@ public partial class NetWorkControl : MonoBehaviour
 		Bmenu.TestSc = -1;
 		Bmenu.DepPart = 0;
 		Bmenu.TabMatchMaker = 0;
+		Bmenu.TabHScor = 0;
+		Bmenu.BtMenu = 0;
 		Bmenu.ScoreColor = 0;
 		Tir.ScorCoup = 0;
 		SceneManager.LoadScene( "MenuX" );

@@ -12,6 +12,19 @@ public class DuelTests
 		}
 	}
 
+	/// <summary>A bursts chains: its combos speed up B's emitter until B's field overflows. A wins, B loses.</summary>
+	static void Race(Remote a, Remote b)
+	{
+		for (int shot = 0; shot < 150 && b.Value("EtatPlayer") == 0; shot++)
+		{
+			if (a.ShootBestChain()) Both(a, b, "wait 0.6");
+			else Both(a, b, "wait 0.3");
+		}
+		for (int i = 0; i < 5 && a.Value("EtatPlayer") == 0; i++) Both(a, b, "wait 1");
+		Assert.Equal((1, -1), (a.Value("EtatPlayer"), b.Value("EtatPlayer")));
+		Assert.True(a.Value("NbBille") < 170);
+	}
+
 	[Fact]
 	public void TwoPlayersMeetInAMatchRaceReplayAndLeave()
 	{
@@ -37,16 +50,7 @@ public class DuelTests
 			Assert.Contains(b.Do(), l => l.Contains("PseudoAdversaire=\"alice\""));
 			Assert.Equal(a.Value("NbBille"), b.Value("NbBilleAdv"));
 
-			// A bursts chains: its combos speed up B's emitter until B's field overflows.
-			for (int shot = 0; shot < 150 && b.Value("EtatPlayer") == 0; shot++)
-			{
-				if (a.ShootBestChain()) Both(a, b, "wait 0.6");
-				else Both(a, b, "wait 0.3");
-			}
-			Both(a, b, "wait 1");
-			Assert.Equal((1, -1), (a.Value("EtatPlayer"), b.Value("EtatPlayer")));
-			Assert.True(a.Value("NbBille") < 170);
-
+			Race(a, b);
 			Both(a, b, "wait 1", 7);
 			a.Do("click Rejouer onClick");
 			b.Do("click Rejouer onClick");
@@ -57,11 +61,24 @@ public class DuelTests
 				Assert.InRange(Remote.Values(p.Do(), "NbBul").Sum(), 170, 180);
 			}
 
-			a.Do("click QuitteDuel QuitPDuel");
+			// The quit button is back once the round is over: A leaves for the menu, B for the lobby, then
+			// the menu. Both find the menu's buttons there, and Play starts a round or a new duel.
+			Race(a, b);
+			Both(a, b, "wait 1", 7);
+			Assert.DoesNotContain(a.Do("click QuitteDuel QuitPDuel"), l => l.StartsWith("error"));
 			Both(a, b, "wait 1", 3);
 			Assert.Equal(-1, a.Value("TestSc"));
 			Assert.Contains(b.Do(), l => l.StartsWith("panels:") && l.Contains("PanneauMatch"));
 			Assert.Equal((3, 0), (b.Value("TestSc"), b.Value("Connect")));
+			b.Do("click Retour RetourMenu");
+			Both(a, b, "wait 20");
+			foreach (Remote p in new[] { a, b })
+			{
+				Assert.Equal(3, p.Value("AnimF"));
+				Assert.Contains(p.Do(), l => l.StartsWith("buttons:") && l.Contains("BtMode") && l.Contains("BtJouer"));
+			}
+			Assert.Contains("scene Bubulle", a.Do("aim BtMode", "fire", "aim BtJouer", "fire", "wait 4"));
+			Assert.Contains(b.Do("aim BtJouer", "fire", "wait 4"), l => l.StartsWith("scene BubulleDuel  time"));
 		}
 	}
 }

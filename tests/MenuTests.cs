@@ -45,4 +45,15 @@ public class MenuTests
 		Assert.Equal((0, 1), (Tir.NumPartNiv1, Bmenu.IntroRetour));
 		Assert.True(p.NewErrors == 0, p.ErrorText.ToString());
 	}
+
+	[Fact]
+	public void ANewPartFromTheResultsStartsAfreshInTheMainMenu()
+	{
+		Play p = PartTests.Won();
+		p.Do("wait 10");
+		Assert.True(Bmenu.ScorGame > 0);
+		Assert.EndsWith("scene MenuX", p.Do("aim BtNouvelle", "fire", "wait 4"));
+		Assert.Equal((-1, 0, 0), (Bmenu.TestSc, Bmenu.ScorGame, Bmenu.TabNiv[0][Bmenu.CoulFin + 1][0]));
+		Assert.Contains("BtJouer", p.Do("wait 10", "show"));
+	}
 }

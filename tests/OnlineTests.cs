@@ -21,6 +21,8 @@ public class OnlineTests
 			p.Do("wait 10", "aim BtScores", "fire", "wait 0.5");
 			Assert.Equal(11, Bmenu.nLignes);
 			Assert.StartsWith("joueur1\njoueur2", Play.Find("Colonne72").GetComponent<Text>().text);
+			// Before the sign-in the save-score button is flattened out of reach.
+			Assert.StartsWith("error:", p.Do("click EnvoiScore onClick"));
 			SignIn(p, "alice", "secret");
 			Assert.Equal((1, 5, 11), (Bmenu.VerifPass, Bmenu.BestScore, Bmenu.NumLigne));
 			Assert.Equal(0.48f, Play.Find("EnvoiScore").transform.localScale.x);

@@ -119,15 +119,33 @@ public class Play
 		return reached.Count;
 	}
 
-	/// <summary>Plays the round until one colour is left: each shot bursts a chain where it can, else
-	/// takes a bubble from the rarest colour.</summary>
-	public void ClearToOneColour()
+	/// <summary>Plays the round until one colour is left, with the Player's commands alone: a shot
+	/// bursts a chain where it can; the most common colour takes a ball, of the field or out of the
+	/// emitter, from the rarest; another takes one of a third colour; with two colours left, bonus
+	/// ball 7 bursts every ball of the shot's colour. How many shots took an emitted ball.</summary>
+	public int ClearToOneColour()
 	{
-		for (int shots = 0; Tir.NbCoul > 1 && shots < 300; shots++)
+		int emitted = 0;
+		for (int shots = 0; shots < 400; shots++)
 		{
-			var other = InSight().Where(b => b.colour != Tir.Coul).ToArray();
-			if (Tir.exploz != 0 || other.Length == 0) Do("wait 0.5");
-			else Shoot(other.OrderByDescending(b => Chain(b.bubble, Tir.Coul) >= 4 ? 1000 + Chain(b.bubble, Tir.Coul) : -Tir.NbBul[b.colour]).First().bubble);
+			List<string> shown = Do("show").Split('\n').ToList();
+			int coul = Remote.Values(shown, "Coul")[0], nbCoul = Remote.Values(shown, "NbCoul")[0];
+			int[] nbBul = Remote.Values(shown, "NbBul");
+			if (nbCoul <= 1) break;
+			Dictionary<string, int> seen = Sight.Colours(aims => aims.Select(Player.Run).ToArray(), true);
+			int major = Enumerable.Range(0, 7).OrderByDescending(c => nbBul[c]).First();
+			string[] other = seen.Keys.Where(t => seen[t] != coul && seen[t] < 7).OrderBy(t => nbBul[seen[t]]).ToArray();
+			string target = other.OrderByDescending(t => Sight.Chain(t, coul, seen)).FirstOrDefault(t => Sight.Chain(t, coul, seen) >= 4)
+				?? (nbCoul == 2 ? seen.Keys.FirstOrDefault(t => seen[t] == 7) : null)
+				?? other.FirstOrDefault(t => coul == major || seen[t] != major);
+			if (Remote.Values(shown, "exploz")[0] != 0 || coul < 0 || target == null)
+			{
+				Do("wait 1");
+				continue;
+			}
+			if (target.StartsWith("Bille")) emitted++;
+			Do("aim " + target, "fire", "wait 0.6");
 		}
+		return emitted;
 	}
 }

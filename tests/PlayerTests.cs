@@ -79,7 +79,10 @@ public class PlayerTests
 	public void TheStoreAnswersUnpaidAndEveryPadlockStays()
 	{
 		Play p = Play.Menu();
-		p.Do("aim BtAchat", "fire", "click Magasin Purchase", "wait 1");
+		// The buy panel stays shut, out of reach, until BtAchat opens it.
+		Assert.StartsWith("error:", p.Do("click Magasin Purchase"));
+		Assert.DoesNotContain("PanneauAchat", p.Do("show").Split('\n')[1]);
+		p.Do("aim BtAchat", "fire", "wait 1", "click Magasin Purchase", "wait 1");
 		Assert.Equal("Error", Play.Find("TexteAchat").GetComponent<Text>().text);
 		Assert.Equal(0, Bmenu.Verouil);
 		Assert.NotNull(Play.Find("Cadenas"));

@@ -46,30 +46,11 @@ public class Remote : IDisposable
 		return Values(Do(), key)[0];
 	}
 
-	/// <summary>The colour of each field bubble that a shot can reach, asked by aiming at each.</summary>
-	Dictionary<int, int> Colours()
+	/// <summary>The aims, written at once, and what each answered.</summary>
+	string[] Aims(string[] aims)
 	{
-		foreach (int n in Enumerable.Range(0, 192)) process.StandardInput.WriteLine("aim Bulle" + n);
-		Dictionary<int, int> seen = new Dictionary<int, int>();
-		foreach (int n in Enumerable.Range(0, 192))
-		{
-			Match m = Regex.Match(process.StandardOutput.ReadLine(), "^sight on Bulle(\\d+) Bulle(\\d)$");
-			if (m.Success) seen[int.Parse(m.Groups[1].Value)] = int.Parse(m.Groups[2].Value);
-		}
-		return seen;
-	}
-
-	/// <summary>How many bubbles a shot at the target would chain, by the field's grid: 12 x 8 on two layers.</summary>
-	static int Chain(int target, int colour, Dictionary<int, int> seen)
-	{
-		List<int> reached = new List<int> { target };
-		for (int i = 0; i < reached.Count; i++)
-		{
-			int n = reached[i];
-			foreach (int o in seen.Keys.Where(o => seen[o] == colour && !reached.Contains(o)))
-				if (Math.Abs(o % 12 - n % 12) + Math.Abs(o / 12 % 8 - n / 12 % 8) + Math.Abs(o / 96 - n / 96) == 1) reached.Add(o);
-		}
-		return reached.Count;
+		foreach (string a in aims) process.StandardInput.WriteLine(a);
+		return aims.Select(a => process.StandardOutput.ReadLine()).ToArray();
 	}
 
 	/// <summary>One shot where it chains the most bubbles of the shot's colour; false when none can be shot now.</summary>
@@ -78,10 +59,10 @@ public class Remote : IDisposable
 		List<string> shown = Do();
 		int coul = Values(shown, "Coul")[0];
 		if (Values(shown, "exploz")[0] != 0 || coul < 0) return false;
-		Dictionary<int, int> seen = Colours();
-		int[] targets = seen.Keys.Where(n => seen[n] != coul).OrderByDescending(n => Chain(n, coul, seen)).ToArray();
+		Dictionary<string, int> seen = Sight.Colours(Aims, false);
+		string[] targets = seen.Keys.Where(t => seen[t] != coul && seen[t] < 7).OrderByDescending(t => Sight.Chain(t, coul, seen)).ToArray();
 		if (targets.Length == 0) return false;
-		Do("aim Bulle" + targets[0], "fire");
+		Do("aim " + targets[0], "fire");
 		return true;
 	}
 

@@ -21,7 +21,8 @@ public class RoundTests
 	public void AWonSoloRoundEndsOnTheResultsWithItsBonusAndItsColourThenTheNextRound()
 	{
 		Play p = Play.Round(1);
-		p.ClearToOneColour();
+		// Typed commands alone win it, the emitter's balls shot as well as the field's.
+		Assert.True(p.ClearToOneColour() > 0);
 		Assert.Equal(1, Tir.NbCoul);
 		p.Do("wait 2");
 		p.Do("aim Recepteur", "fire", "wait 1");

@@ -1,6 +1,8 @@
 // Stand-in of the game engine's rendering, sound and animation. Nothing is drawn or played: each
 // part keeps what is set on it. Animation clips are registered by the scene (length, loop, events)
-// and their events call the object's methods as the clip's time passes.
+// and their events call the object's methods as the clip's time passes; a clip may leave its
+// object at a scale when it ends (a panel shut or opened), and an object's default clip plays by
+// itself when no script plays another.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -157,11 +159,16 @@ namespace UnityEngine
 		{
 			public float length;
 			public bool loop;
+			public Vector3? pose;
 			public List<(float time, string method)> events = new List<(float, string)>();
 		}
 
 		Dictionary<string, Clip> clips = new Dictionary<string, Clip>();
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		bool played;
+
+		/// <summary>The default clip: it plays by itself when no script has played another.</summary>
+		public string clip;
 
 		/// <summary>Registers a clip: its length in seconds, whether it loops, and its events as pairs of
 		/// time and method name.</summary>
@@ -170,6 +177,12 @@ namespace UnityEngine
 			Clip c = new Clip { length = length, loop = loop };
 			c.events.AddRange(events.OrderBy(e => e.time));
 			clips[name] = c;
+		}
+
+		/// <summary>The scale that the clip leaves the object at when it ends (a panel's opening or closing).</summary>
+		public void Pose(string name, Vector3 scale)
+		{
+			clips[name].pose = scale;
 		}
 
 		public AnimationState this[string name]
@@ -186,6 +199,7 @@ namespace UnityEngine
 		public bool Play(string name)
 		{
 			AnimationState s = this[name];
+			played = true;
 			if (s.playing) return true;
 			foreach (AnimationState o in states.Values) o.playing = false;
 			s.playing = true;
@@ -210,6 +224,7 @@ namespace UnityEngine
 		internal void Advance(float dt)
 		{
 			if (!enabled) return;
+			if (!played && clip != null) Play(clip);
 			foreach (AnimationState s in states.Values.ToArray())
 			{
 				if (!s.playing) continue;
@@ -226,6 +241,7 @@ namespace UnityEngine
 				if (!c.loop || c.length <= 0)
 				{
 					s.playing = false;
+					if (c.pose.HasValue) transform.localScale = c.pose.Value;
 					continue;
 				}
 				s.time -= c.length;
@@ -238,6 +254,7 @@ namespace UnityEngine
 			Animation a = (Animation)base.CloneFor(go);
 			a.clips = clips;
 			a.states = new Dictionary<string, AnimationState>();
+			a.played = false;
 			return a;
 		}
 	}

@@ -115,6 +115,8 @@ namespace UnityEngine
 			Vector3 o = Local(origin);
 			Vector3 d = Quaternion.Inverse(transform.rotation) * dir;
 			Vector3 h = HalfExtents;
+			// A box flattened to nothing is hit by nothing.
+			if (h.x == 0 || h.y == 0 || h.z == 0) return -1;
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z }, hs = { h.x, h.y, h.z };
 			for (int i = 0; i < 3; i++)

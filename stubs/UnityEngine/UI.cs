@@ -67,7 +67,14 @@ namespace UnityEngine.UI
 	{
 		public float minValue;
 		public float maxValue = 1;
-		public float value;
+		float current;
+
+		/// <summary>The value stays between minValue and maxValue.</summary>
+		public float value
+		{
+			get { return current; }
+			set { current = Math.Min(Math.Max(value, minValue), maxValue); }
+		}
 	}
 
 	public class Scrollbar : Behaviour
