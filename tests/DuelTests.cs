@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -40,12 +41,15 @@ public class DuelTests
 				p.Do("click OuvreMatch OuvreMatchMaker", "wait 0.5");
 			}
 			a.Do("click Creer CreatMatch", "wait 0.5");
-			Assert.Contains(b.Do("click Choisir ChoisiMatch", "wait 1"), l => l.Contains("LigneNom=\"alice\""));
+			List<string> liste = b.Do("click Choisir ChoisiMatch", "wait 1");
+			Assert.Contains(liste, l => l.Contains("LigneNom=\"alice\""));
+			Assert.Contains(liste, l => l.StartsWith("panels:") && l.Contains("PanneauChargement"));
 			Assert.Contains(b.Do("click Rafraichir ListRefresh", "wait 1"), l => l.Contains("LigneNom=\"alice\""));
 			b.Do("click LigneMatch(Clone) ChoisiGame", "wait 0.5");
 			Both(a, b, "wait 1", 8);
 			Assert.Equal((2, 1, 4), (a.Value("Connect"), a.Value("OkCalibrage"), a.Value("LimitDuel")));
 			Assert.Equal((2, 1), (b.Value("Connect"), b.Value("OkCalibrage")));
+			Assert.DoesNotContain(b.Do(), l => l.StartsWith("panels:") && l.Contains("PanneauChargement"));
 			Assert.Contains(a.Do(), l => l.Contains("PseudoAdversaire=\"bob\""));
 			Assert.Contains(b.Do(), l => l.Contains("PseudoAdversaire=\"alice\""));
 			Assert.Equal(a.Value("NbBille"), b.Value("NbBilleAdv"));
