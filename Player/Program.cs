@@ -51,10 +51,16 @@ public class Program
 		for (int i = 0; i < frames && !Engine.QuitRequested; i++) Engine.Step();
 	}
 
+	/// <summary>The objects that the player sees under this name.</summary>
+	static GameObject[] Seen(string name)
+	{
+		return Show.Active.Where(o => o.name == name).ToArray();
+	}
+
 	/// <summary>The k-th (from 1) of the objects that the player sees under this name.</summary>
 	static GameObject Named(string name, int k = 1)
 	{
-		GameObject[] seen = Show.Active.Where(o => o.name == name).ToArray();
+		GameObject[] seen = Seen(name);
 		if (seen.Length == 0) throw new ArgumentException("no object named " + name + " in sight");
 		if (k < 1 || k > seen.Length) throw new ArgumentException(seen.Length + " objects named " + name);
 		return seen[k - 1];
@@ -122,7 +128,7 @@ public class Program
 		RaycastHit hit;
 		if (!Physics.Raycast(Vector3.zero, viz.transform.position, out hit)) return "sight on nothing";
 		// Where several objects share the name, which of them it is.
-		GameObject[] same = Show.Active.Where(o => o.name == hit.collider.name).ToArray();
+		GameObject[] same = Seen(hit.collider.name);
 		string which = same.Length > 1 ? " " + (Array.IndexOf(same, hit.collider.gameObject) + 1) : string.Empty;
 		return "sight on " + hit.collider.name + which + " " + hit.collider.tag;
 	}

@@ -19,11 +19,16 @@ public static class Show
 		"connecterreur", "LimitDuel", "Connect", "TabMatchMaker", "RePlay", "NameAdv", "NbBille", "NbBilleAdv" };
 	static readonly string[] TirKeys = { "Coul", "NbCoul", "exploz", "Multi", "NumPart", "EtatPlayer", "EtatAdv" };
 
-	/// <summary>What the player sees: active objects, less those flattened to nothing by a scale of 0
-	/// (their own or a parent's).</summary>
+	/// <summary>Whether the player sees the object: active, and not flattened to nothing by a scale of 0
+	/// (its own or a parent's).</summary>
+	public static bool Shown(GameObject o)
+	{
+		return o.activeInHierarchy && o.transform.lossyScale.x != 0 && o.transform.lossyScale.y != 0;
+	}
+
 	public static IEnumerable<GameObject> Active
 	{
-		get { return Engine.SceneObjects.Where(o => o.activeInHierarchy && o.transform.lossyScale.x != 0 && o.transform.lossyScale.y != 0); }
+		get { return Engine.SceneObjects.Where(Shown); }
 	}
 
 	static string Value(Type type, string name)
@@ -50,7 +55,7 @@ public static class Show
 		s.AppendLine("scene " + Engine.SceneName + "  time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + (Time.timeScale == 0 ? "  paused" : string.Empty));
 		// A panel whose content its closing clip has shut is shut.
 		s.AppendLine("panels: " + string.Join(" ", Active.Where(o => o.name.StartsWith("Panneau") && o.transform.parent == null
-			&& (o.transform.childCount == 0 || Enumerable.Range(0, o.transform.childCount).Any(i => Active.Contains(o.transform.GetChild(i).gameObject)))).Select(o => o.name)));
+			&& (o.transform.childCount == 0 || Enumerable.Range(0, o.transform.childCount).Any(i => Shown(o.transform.GetChild(i).gameObject)))).Select(o => o.name)));
 		s.AppendLine("buttons: " + string.Join(" ", Active.Where(o => (o.tag == "Bouton" || o.tag == "Recepteur") && o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled).Select(o => o.name)));
 		s.AppendLine("texts: " + string.Join(" ", Active.Select(o => o.GetComponent<Text>()).Where(t => t != null && t.enabled && t.text != string.Empty)
 			.Select(t => t.name + "=\"" + t.text.Replace("\n", "|") + "\"")));
@@ -62,7 +67,7 @@ public static class Show
 			.Select(g => groups[g] + "=" + Reading(g))));
 		s.AppendLine("lights: " + string.Join(" ", Active.Where(o => (o.GetComponent<VoyantB>() != null || o.GetComponent<VoyantC>() != null) && o.GetComponent<Renderer>().enabled).Select(o => o.name)));
 		s.AppendLine("padlocks: " + string.Join(" ", Active.Select(o => o.GetComponent<BCadena>()).Where(c => c != null)
-			.SelectMany(c => new[] { c.CadenaA, c.CadenaB }).Where(Active.Contains).Select(o => o.name)));
+			.SelectMany(c => new[] { c.CadenaA, c.CadenaB }).Where(Shown).Select(o => o.name)));
 		s.AppendLine("Bmenu: " + string.Join(" ", BmenuKeys.Select(k => k + "=" + Value(typeof(Bmenu), k))));
 		s.Append("Tir: " + string.Join(" ", TirKeys.Select(k => k + "=" + Value(typeof(Tir), k))) + " NbBul=[" + string.Join(",", Tir.NbBul) + "] NbBulAdv=[" + string.Join(",", Tir.NbBulAdv) + "] OkCalibrage=" + Cam.OkCalibrage
 			+ " bubbles=" + Active.Count(o => o.tag.StartsWith("Bulle")));

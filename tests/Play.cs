@@ -132,13 +132,18 @@ public class Play
 			int coul = Remote.Values(shown, "Coul")[0], nbCoul = Remote.Values(shown, "NbCoul")[0];
 			int[] nbBul = Remote.Values(shown, "NbBul");
 			if (nbCoul <= 1) break;
-			Dictionary<string, int> seen = Sight.Colours(aims => aims.Select(Player.Run).ToArray(), true);
-			int major = Enumerable.Range(0, 7).OrderByDescending(c => nbBul[c]).First();
-			string[] other = seen.Keys.Where(t => seen[t] != coul && seen[t] < 7).OrderBy(t => nbBul[seen[t]]).ToArray();
-			string target = other.OrderByDescending(t => Sight.Chain(t, coul, seen)).FirstOrDefault(t => Sight.Chain(t, coul, seen) >= 4)
-				?? (nbCoul == 2 ? seen.Keys.FirstOrDefault(t => seen[t] == 7) : null)
-				?? other.FirstOrDefault(t => coul == major || seen[t] != major);
-			if (Remote.Values(shown, "exploz")[0] != 0 || coul < 0 || target == null)
+			string target = null;
+			if (Remote.Values(shown, "exploz")[0] == 0 && coul >= 0)
+			{
+				Dictionary<string, int> seen = Sight.Colours(aims => aims.Select(Player.Run).ToArray(), true);
+				int major = Enumerable.Range(0, 7).OrderByDescending(c => nbBul[c]).First();
+				string[] other = seen.Keys.Where(t => seen[t] != coul && seen[t] < 7).OrderBy(t => nbBul[seen[t]]).ToArray();
+				Dictionary<string, int> chains = other.ToDictionary(t => t, t => Sight.Chain(t, coul, seen));
+				target = other.OrderByDescending(t => chains[t]).FirstOrDefault(t => chains[t] >= 4)
+					?? (nbCoul == 2 ? seen.Keys.FirstOrDefault(t => seen[t] == 7) : null)
+					?? other.FirstOrDefault(t => coul == major || seen[t] != major);
+			}
+			if (target == null)
 			{
 				Do("wait 1");
 				continue;
