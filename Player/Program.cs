@@ -120,7 +120,7 @@ public class Program
 		return "scene " + Engine.SceneName;
 	}
 
-	/// <summary>Points the sight at the object and tells what a shot would hit there.</summary>
+	/// <summary>Points the sight at the object and tells what a shot would hit there, and where its centre lies.</summary>
 	static string Aim(GameObject target)
 	{
 		GameObject viz = Named("Viz");
@@ -130,7 +130,9 @@ public class Program
 		// Where several objects share the name, which of them it is.
 		GameObject[] same = Seen(hit.collider.name);
 		string which = same.Length > 1 ? " " + (Array.IndexOf(same, hit.collider.gameObject) + 1) : string.Empty;
-		return "sight on " + hit.collider.name + which + " " + hit.collider.tag;
+		Vector3 at = hit.collider.transform.position;
+		return "sight on " + hit.collider.name + which + " " + hit.collider.tag
+			+ string.Format(CultureInfo.InvariantCulture, " at {0:0.00} {1:0.00} {2:0.00}", at.x, at.y, at.z);
 	}
 
 	/// <summary>A click on a UI element: a toggle changes first (one of a group turns on), a button

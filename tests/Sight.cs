@@ -28,7 +28,7 @@ public static class Sight
 		Dictionary<string, int> seen = new Dictionary<string, int>();
 		for (int i = 0; i < targets.Count; i++)
 		{
-			Match m = Regex.Match(answers[i], "^sight on (\\S+)( \\d+)? Bulle(\\d)$");
+			Match m = Regex.Match(answers[i], "^sight on (\\S+)( \\d+)? Bulle(\\d) at ");
 			string hit = m.Groups[1].Value + (m.Groups[2].Success ? m.Groups[2].Value : targets[i].StartsWith("Bille") ? " 1" : string.Empty);
 			if (m.Success && hit == targets[i]) seen[targets[i]] = m.Groups[3].Value[0] - '0';
 		}
