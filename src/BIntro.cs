@@ -312,7 +312,7 @@ public class BIntro : MonoBehaviour
 		float r = Mathf.Sin(t);
 		float s = Mathf.Cos(t);
 		Vector3 Pos = Vector3.zero;
-		Pos.x = pos.x * s;
+		Pos.x = pos.x;
 		Pos.z = pos.y * r + pos.z * s;
 		Pos.y = pos.y * s - pos.z * r;
 		return Pos;

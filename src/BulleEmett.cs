@@ -98,7 +98,7 @@ public class BulleEmett : MonoBehaviour
 
                 // Ends the loop when no color is counted. Without this it would never exit.
                 if (Tir.NbCoul == 0 || Tir.NbBul[0] == 0 && Tir.NbBul[1] == 0 && Tir.NbBul[2] == 0 && Tir.NbBul[3] == 0 &&
-                    Tir.NbBul[4] == 0 && Tir.NbBul[5] == 0 && Tir.NbBul[6] == 0) EmiOk = 2;
+                    Tir.NbBul[4] == 0 && Tir.NbBul[5] == 0 && Tir.NbBul[6] == 0) break;
             }
 
         if (EmiOk == 1)

@@ -46,11 +46,11 @@ public partial class PlayerControl : NetworkBehaviour
 	      Bmenu.NbBilleAdv = (int)transform.position.x;
 	      Tir.MultiScrolAdv = transform.position.y;
 	      Tir.EtatAdv = transform.position.z;
-		   // A colour reported as cleared by the opponent is applied once, then the index goes
-		   // back to -1 so it is not applied again.
-		   if (IndexCoul >= 0 && IndexCoul < Tir.NbBulAdv.Length && Tir.EtatAdv <= 1) 
+		   // The colours reported as cleared by the opponent, one bit each, are applied once, then
+		   // the value goes back to -1 so they are not applied again.
+		   if (IndexCoul >= 0 && Tir.EtatAdv <= 1) 
 		   { 
-		    Tir.NbBulAdv[IndexCoul] = 0;
+		    for (int a = 0; a < Tir.NbBulAdv.Length; a++) if ((IndexCoul >> a & 1) == 1) Tir.NbBulAdv[a] = 0;
 		    NetworkIndexCoul = -1;
 		   }
 	   }
@@ -75,6 +75,9 @@ public partial class PlayerControl : NetworkBehaviour
 				}	
 					Tir.modifNbCoul = 0;
 		   }	
+		   // Between rounds the bits go back to -1 here too: on the host, the other side's reset
+		   // does not reach this value.
+		   if (Tir.EtatPlayer >= 2) NetworkIndexCoul = -1;
 		   // Packs the local state into the position so it travels with the transform sync: x is
 		   // balls left, y the scroll and z the player state.
 		   transform.position = new Vector3(Bmenu.NbBille, Tir.MultiScrol, Tir.EtatPlayer);	   
@@ -89,9 +92,9 @@ public partial class PlayerControl : NetworkBehaviour
    public virtual void CmdSetNbBille (int PBnBil)
    {
 	   // Indices outside the opponent colour array are dropped so the index can never reach past
-	   // it.
+	   // it. Each colour adds its bit to those not yet applied, so two in one frame both go over.
 	   if (PBnBil < 0 || PBnBil >= Tir.NbBulAdv.Length) return;
-	   NetworkIndexCoul = PBnBil;
+	   NetworkIndexCoul = Math.Max(IndexCoul, 0) | 1 << PBnBil;
    }
 		  
      
@@ -126,7 +129,7 @@ public partial class PlayerControl : NetworkBehaviour
 
 	
 	/// <summary>
-	/// Each setter marks its own dirty bit (1 name, 2 score, 4 colour index); OnSerialize and
+	/// Each setter marks its own dirty bit (1 name, 2 score, 4 colour bits); OnSerialize and
 	/// OnDeserialize must use the same bits.
 	/// </summary>
 	public string Networkplayername

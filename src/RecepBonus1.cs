@@ -223,10 +223,10 @@ public class RecepBonus1 : MonoBehaviour
                         Bmenu.TabBuy = 1;
                     }
 
-                    // Pousse is never reset here, so this block repeats on every later frame of
-                    // the solo branch.
+                    // Pousse goes back to 0 here, so this block runs once per selection.
                     if (Pousse == 1)
                     {
+                        Pousse = 0;
                         GetComponent<AudioSource>().pitch = 0.18f;
                         GetComponent<AudioSource>().Play();
                         Vector3 posF = SphereB.transform.localPosition;

@@ -259,9 +259,8 @@ public class Recepteur : MonoBehaviour
     {
         GetComponent<AudioSource>().pitch = GetComponent<AudioSource>().pitch + 0.2f;
         GetComponent<AudioSource>().volume = GetComponent<AudioSource>().volume + 0.005f;
-        // Exact float equality: after pitch steps of 0.2 the sum may never equal exactly 4.2, and
-        // then this wrap does not happen.
-        if (GetComponent<AudioSource>().pitch == 4.2f) GetComponent<AudioSource>().pitch = 2f;
+        // Past 4.1 rather than exactly 4.2: after pitch steps of 0.2 the sum may never equal 4.2.
+        if (GetComponent<AudioSource>().pitch > 4.1f) GetComponent<AudioSource>().pitch = 2f;
         GetComponent<AudioSource>().Play();
     }
     public virtual void PlayNoteFin() // permet de soumettre un son à la fin

@@ -267,7 +267,7 @@ public class Tir : MonoBehaviour
 	public virtual void Tire()
 	{
 		// TpsTir limits firing to one shot every 0.5 s of fixed time.
-		if (UnityEngine.Physics.Raycast(this.transform.position, Viz.transform.position, out TirR) && exploz == 0 && Cam.OkCalibrage == 1 && !((TpsTir > Time.fixedTime)))
+		if (UnityEngine.Physics.Raycast(this.transform.position, Viz.transform.position - this.transform.position, out TirR) && exploz == 0 && Cam.OkCalibrage == 1 && !((TpsTir > Time.fixedTime)))
 		{
 			// In mode 2, shooting the receptor toggles a full pause. Time.fixedTime stops while
 			// timeScale is 0, so TpsTir equal to it keeps the cooldown check open for the

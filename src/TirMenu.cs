@@ -22,7 +22,7 @@ public class TirMenu : MonoBehaviour
 		{
 			if (Bmenu.TabPc == 0 || Bmenu.TabPc == 2)
 			{
-				if (UnityEngine.Physics.Raycast(this.transform.position, Viz.transform.position, out TirB))
+				if (UnityEngine.Physics.Raycast(this.transform.position, Viz.transform.position - this.transform.position, out TirB))
 				{
 					// Two lasers fire 1 unit either side of the shooter on x, even on a miss.
 					Instantiate(LazerTir, new Vector3(this.transform.position.x + 1,this.transform.position.y,this.transform.position.z), CamRota);

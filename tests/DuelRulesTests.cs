@@ -25,18 +25,23 @@ public class DuelRulesTests
 		Assert.Equal(("alice", 1234, -1), (copy.playername, copy.playerscore, copy.IndexCoul));
 		host.ClearAllDirtyBits();
 
-		// The host's player clears colour 5: its command sets the index, which alone goes over.
-		Tir.NbBul = new[] { 1, 1, 1, 1, 1, 0, 1 };
+		// The host's player clears colours 2 and 5 in one frame: their bits alone go over.
+		Tir.NbBul = new[] { 1, 1, 0, 1, 1, 0, 1 };
 		Tir.modifNbCoul = 1;
 		Engine.Step();
-		Assert.Equal((5, 4u), (host.IndexCoul, host.syncVarDirtyBits));
+		Assert.Equal((36, 4u), (host.IndexCoul, host.syncVarDirtyBits));
 		NetworkWriter changed = new NetworkWriter();
 		Assert.True(host.OnSerialize(changed, false));
 		copy.OnDeserialize(new NetworkReader(changed.ToArray()), false);
-		Assert.Equal(("alice", 1234, 5), (copy.playername, copy.playerscore, copy.IndexCoul));
+		Assert.Equal(("alice", 1234, 36), (copy.playername, copy.playerscore, copy.IndexCoul));
 		Engine.Step();
-		Assert.Equal(new[] { 1, 1, 1, 1, 1, 0, 1 }, Tir.NbBulAdv);
+		Assert.Equal(new[] { 1, 1, 0, 1, 1, 0, 1 }, Tir.NbBulAdv);
 		Assert.Equal(("alice", 1234), (Bmenu.NameAdv, Bmenu.ScorAdv));
+		// Between rounds the host's bits go back to -1, so none reach the next round.
+		host.ClearAllDirtyBits();
+		Tir.EtatPlayer = 2;
+		Engine.Step();
+		Assert.Equal((-1, 4u), (host.IndexCoul, host.syncVarDirtyBits));
 		host.ClearAllDirtyBits();
 		Assert.False(host.OnSerialize(new NetworkWriter(), false));
 	}
@@ -53,7 +58,7 @@ public class DuelRulesTests
 		Assert.Equal(-1, copy.IndexCoul);
 		NetworkServer.active = true;
 		copy.InvokeCommand(-1632446812, args.ToArray());
-		Assert.Equal((3, 4u), (copy.IndexCoul, copy.syncVarDirtyBits));
+		Assert.Equal((8, 4u), (copy.IndexCoul, copy.syncVarDirtyBits));
 		args = new NetworkWriter();
 		args.Write("bob");
 		copy.InvokeCommand(1310888037, args.ToArray());

@@ -22,6 +22,8 @@ public class PlayerTests
 	public void DifficultyAndModeCycleWhenShot()
 	{
 		Play p = Play.Menu();
+		// The shooter stands off the centre, as a player may.
+		Play.Find("Camera").transform.position = new Vector3(1, -1, 0);
 		p.Do("aim BtDifficulte", "fire");
 		Assert.Equal((4, 1f, 101), (Bmenu.EmiT, Bmenu.VitNiv, Bmenu.EmiBonus));
 		p.Do("fire");

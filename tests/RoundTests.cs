@@ -76,7 +76,12 @@ public class RoundTests
 		Assert.Equal(Bmenu.Score, Show.Reading(0));
 		Assert.Equal(Tir.MMultiUni, Show.Reading(2));
 
-		// The bonus clocks bring bonus bubbles 8 and 7 out of the emitter.
+		// The bonus clocks bring bonus bubbles 8 and 7 out of the emitter, even after it once
+		// found no colour to take.
+		int[] counts = Tir.NbBul;
+		Tir.NbBul = new int[7];
+		Play.Find("Emetteur").GetComponent<BulleEmett>().EmettBulle();
+		Tir.NbBul = counts;
 		while (Bmenu.TpsBonusB < Bmenu.EmiBonusB) p.Do("wait 1");
 		p.Do("wait 3.5");
 		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("Bulle8"));
