@@ -125,8 +125,10 @@ public class Program
 	{
 		GameObject viz = Named("Viz");
 		viz.transform.position = target.transform.position;
+		// From the shooter, as the game's shot goes.
+		Vector3 from = Named("Camera").transform.position;
 		RaycastHit hit;
-		if (!Physics.Raycast(Vector3.zero, viz.transform.position, out hit)) return "sight on nothing";
+		if (!Physics.Raycast(from, viz.transform.position - from, out hit)) return "sight on nothing";
 		// Where several objects share the name, which of them it is.
 		GameObject[] same = Seen(hit.collider.name);
 		string which = same.Length > 1 ? " " + (Array.IndexOf(same, hit.collider.gameObject) + 1) : string.Empty;
