@@ -38,12 +38,15 @@ public partial class Multi : MonoBehaviour
 
 	public virtual void Awake() 
 	{
-		// The bubble removes itself 1.1 seconds after it appears, so it needs no other cleanup.
+		// The bubble removes itself 1.1 seconds after it appears, with the two digit materials that
+		// Start copied.
 		Invoke("DestroyNow", 1.1f); 
 	}
    
 	public virtual void DestroyNow()  
 	{ 
+		Destroy(transform.GetChild(1).GetComponent<Renderer>().material);
+		Destroy(transform.GetChild(2).GetComponent<Renderer>().material);
     	Destroy(gameObject);   
 	} 
 		
