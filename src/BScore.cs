@@ -5,9 +5,9 @@ public class BScore : UnityEngine.MonoBehaviour
     public int System = new int();
     private float Scor = new float();
     private float Sco = new float();
-    private float Sc = new float();
-    private int x = new int();
-    private float y = new float();
+    private float Sc;
+    private int x;
+    private float y;
     private float Tps = new float();
     private float TpsA = new float();
     private int Val = new int();

@@ -29,11 +29,9 @@ public class BText : MonoBehaviour
 
 	public void Start()
 	{
-		bool flag;
-		flag = true;
 		if (System == 46) {
 			RectTransform rectTransform = (RectTransform)GetComponent(typeof(RectTransform));
-			rectTransform.sizeDelta = new Vector2((float)Screen.width, (float)Screen.height);
+			rectTransform.sizeDelta = new Vector2(Screen.width, Screen.height);
 		}
 		if (Bmenu.ModeJ == 1 || Bmenu.TestSc == -1) {
 			NbPartSave = PlayerPrefs.GetInt("NbPartSav");
@@ -134,7 +132,7 @@ public class BText : MonoBehaviour
 		}
 		if (System == 31) {
 			ToggleM = GetComponent<Toggle>();
-			if (AudioListener.pause == flag) {
+			if (AudioListener.pause) {
 				ToggleM.isOn = true;
 			} else {
 				ToggleM.isOn = false;
@@ -145,14 +143,14 @@ public class BText : MonoBehaviour
 				Bmenu.VolZic = (int)PlayerPrefs.GetFloat("VolMusic");
 			}
 			SliderM = GetComponent<Slider>();
-			SliderM.value = (float)Bmenu.VolZic;
+			SliderM.value = Bmenu.VolZic;
 		}
 		if (System == 33) {
 			if (!RuntimeServices.EqualityOperator(PlayerPrefs.GetFloat("VolSfx"), null)) {
 				Bmenu.VolFX = (int)PlayerPrefs.GetFloat("VolSfx");
 			}
 			SliderM = GetComponent<Slider>();
-			SliderM.value = (float)Bmenu.VolFX;
+			SliderM.value = Bmenu.VolFX;
 		}
 		if (System == 43 && Bmenu.Verouil == 1) {
 			UnityEngine.Object.Destroy(transform.parent.gameObject);
@@ -162,7 +160,7 @@ public class BText : MonoBehaviour
 			if (!AudioListener.pause) {
 				ToggleM.isOn = false;
 			}
-			if (AudioListener.pause == flag) {
+			if (AudioListener.pause) {
 				ToggleM.isOn = true;
 			}
 		}
@@ -776,34 +774,28 @@ public class BText : MonoBehaviour
 
 	public void BTManelMode()
 	{
-		bool flag;
-		flag = true;
 		ToggleM = GetComponent<Toggle>();
-		if (ToggleM.isOn == flag) {
+		if (ToggleM.isOn) {
 			Bmenu.TabManuelMode = Bt;
 		}
 	}
 
 	public void BTManelLangue()
 	{
-		bool flag;
-		flag = true;
 		ToggleM = GetComponent<Toggle>();
-		if (ToggleM.isOn == flag) {
+		if (ToggleM.isOn) {
 			Bmenu.TabManuelLangue = Bt;
 		}
 	}
 
 	public void MuteSon()
 	{
-		bool flag;
-		flag = true;
 		ToggleM = GetComponent<Toggle>();
 		// The toggle state is mirrored directly onto the global audio pause.
 		if (!ToggleM.isOn) {
 			AudioListener.pause = false;
 		}
-		if (ToggleM.isOn == flag) {
+		if (ToggleM.isOn) {
 			AudioListener.pause = true;
 		}
 	}

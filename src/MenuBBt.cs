@@ -200,7 +200,7 @@ var blue = (float)0.4;
 				{
 				if(y==0)
 					{
-					var scaleX = (int)0;
+					var scaleX = 0;
 					var scale = transform.localScale;
 					scale.x = scaleX;
 					transform.localScale = scale;
@@ -415,7 +415,7 @@ var blue = (float)0.6;
 			}
 		if(Bmenu.TabBuy==1)
 			{
-			transform.localScale=new Vector3((float)0,(float)0,(float)0);
+			transform.localScale=new Vector3(0,0,0);
 			}
 		else{
 		transform.localScale=new Vector3((float)0.707,(float)0.707,(float)0.707);

@@ -16,9 +16,9 @@ public class ModulsonPlay : MonoBehaviour
 	float TDeltaT;
 	public ModulsonPlay()
 	{
-		Variab=(float)-20;
-		valVar=(float)20;
-		multi=(float)1;
+		Variab=-20;
+		valVar=20;
+		multi=1;
 	Tps=(float)0.1;
 	}
 	public virtual void  Update()
@@ -41,7 +41,7 @@ public class ModulsonPlay : MonoBehaviour
 	if(Bmenu.Fin>0)
 		{
 		Variab-=7*TDeltaT;
-		ScoreColorCoup=(float)0;
+		ScoreColorCoup=0;
 		multi-=5*TDeltaT;
 		}
 	if(Bmenu.ScoreColorNum!=ScoreColorNumOld)
@@ -59,7 +59,7 @@ public class ModulsonPlay : MonoBehaviour
 				if(Time.fixedTime>=Tpmp)
 					{
 					Tpmp=Time.fixedTime+Tps;
-					(transform.GetChild(3).GetComponent(typeof(BiQuad))	as BiQuad).cutoffFrequency=(float)400;
+					(transform.GetChild(3).GetComponent(typeof(BiQuad))	as BiQuad).cutoffFrequency=400;
 					}
 				else{
 				Tpmp+=Tps;
@@ -74,7 +74,7 @@ public class ModulsonPlay : MonoBehaviour
 		ScoreColorCoup=Bmenu.ScoreColor;
 		if(ScoreColorCoup>500)
 			{
-			ScoreColorCoup=(float)500;
+			ScoreColorCoup=500;
 			}
 		}
 	// Variab rises faster the lower it is: under 45 it climbs 13 per second, above 90 only 6.
@@ -168,11 +168,11 @@ public class ModulsonPlay : MonoBehaviour
 	valVar=Variab/6;
 	if(valVar<1)
 		{
-		valVar=(float)1;
+		valVar=1;
 		}
 	if(valVar>20)
 		{
-		valVar=(float)20;
+		valVar=20;
 		}
 	volVar=1/((28f)-(valVar*2));
 	if(volVar>(float)0.35||!(volVar>=0))
@@ -183,7 +183,7 @@ public class ModulsonPlay : MonoBehaviour
 	transform.GetChild(5).GetComponent<AudioSource>().volume=volVar/2;
 	if(multi<1)
 		{
-		multi=(float)1;
+		multi=1;
 		}
 	// At multi 1 the base layer is 0.2 and the combo layer about 0.048; at multi 11 they are 0.1
 	// and about 0.52.

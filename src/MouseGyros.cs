@@ -24,7 +24,7 @@ public class MouseGyros : MonoBehaviour
 			rotationX+=Input.GetAxis("Mouse X")*sensitivityX;
 			rotationY+=Input.GetAxis("Mouse Y")*sensitivityY;
 			}
-		transform.localEulerAngles=new Vector3(-rotationY,rotationX,(float)0);
+		transform.localEulerAngles=new Vector3(-rotationY,rotationX,0);
 		}
 	}
 }
