@@ -21,14 +21,14 @@ public class BIntro : MonoBehaviour
 	private Vector3[] baseVertices;
 	private Vector3[] baseNormals;
 	private float Vtwist;
-	private float vv;
+	private float AccelTwist;
 
 	public BIntro()
 	{
 		twist = 15f;
 		alphamask = 0.7f;
 		alphacutoff = 1f;
-		vv = 6.5f;
+		AccelTwist = 6.5f;
 	}
 
 	public virtual void Start()
@@ -94,7 +94,7 @@ public class BIntro : MonoBehaviour
 		}
 		if (logo == 2)
 		{
-			// After 8 seconds logo 2 appears and untwists from 15: its speed grows by vv per
+			// After 8 seconds logo 2 appears and untwists from 15: its speed grows by AccelTwist per
 			// second while twist is above 7, then shrinks. Scale grows at 1.2/s until y reaches
 			// 4.33.
 			if (!(TpsIntro + 8 >= Time.fixedTime) && stop < 2)
@@ -117,11 +117,11 @@ public class BIntro : MonoBehaviour
 					twist -= Vtwist * TdeltaT;
 					if (twist > 7)
 					{
-						Vtwist += vv * TdeltaT;
+						Vtwist += AccelTwist * TdeltaT;
 					}
 					else
 					{
-						Vtwist -= vv * TdeltaT;
+						Vtwist -= AccelTwist * TdeltaT;
 					}
 					if (this.transform.localScale.y < 4.33f)
 					{

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Shows the keyboard while a nickname, password or save entry is open and copies typed text into
-/// the matching field. x marks it as open so setup runs once per opening.
+/// the matching field. Ouvert marks it as open so setup runs once per opening.
 /// </summary>
 public class BKeyboard : MonoBehaviour
 {
@@ -15,14 +15,14 @@ public class BKeyboard : MonoBehaviour
 	public InputField TextPassw;
 	[System.NonSerialized]
 	public static int ClavierAngle;
-	private int x;
+	private int Ouvert;
 	private object ClavierEfem;
 
 	public virtual void Update()
 	{
 		if (Bmenu.BtPseudo == 1 || Bmenu.BtPassw == 1 || Bmenu.BtSav == 1)
 		{
-			if (x == 0)
+			if (Ouvert == 0)
 			{
 				// The keyboard turns 50 degrees toward the save panel or -55 toward high scores;
 				// opening clears the field being edited.
@@ -44,7 +44,7 @@ public class BKeyboard : MonoBehaviour
 				}
 				Clavier.SetActive(true);
 				CanvasK.SetActive(true);
-				x = 1;
+				Ouvert = 1;
 			}
 			if (Bmenu.BtPseudo == 1)
 			{
@@ -82,12 +82,12 @@ public class BKeyboard : MonoBehaviour
 				}
 			}
 		}
-		if (Bmenu.BtSav == 0 && Bmenu.BtPseudo == 0 && Bmenu.BtPassw == 0 && x == 1)
+		if (Bmenu.BtSav == 0 && Bmenu.BtPseudo == 0 && Bmenu.BtPassw == 0 && Ouvert == 1)
 		{
 			Clavier.SetActive(false);
 			CanvasK.SetActive(false);
 			transform.localRotation = Quaternion.Euler(0, 0, 0);
-			x = 0;
+			Ouvert = 0;
 		}
 		if (Bmenu.BtSav == 1 && Bmenu.TabSave == 0)
 		{

@@ -14,7 +14,7 @@ public class BtSavKeyb : MonoBehaviour
 
     private Image ImageBt;
 
-    private int x;
+    private int EtapeSav;
 
     private int NbPartSav;
 
@@ -43,24 +43,24 @@ public class BtSavKeyb : MonoBehaviour
     {
         if (Bmenu.BtSav == 1)
         {
-            // x tracks save mode per button: 0 = not started, 1 = hidden and field cleared, 2 =
+            // EtapeSav tracks save mode per button: 0 = not started, 1 = hidden and field cleared, 2 =
             // stored name loaded.
-            if (x == 0)
+            if (EtapeSav == 0)
             {
                 ImageBt = (Image)GetComponent(typeof(Image));
                 ImageBt.enabled = false;
                 TextSav.text = string.Empty;
-                x = 1;
+                EtapeSav = 1;
             }
 
             if (Bt == Bmenu.BBt && Bmenu.BtSav == 1)
             {
-                if (x == 1)
+                if (EtapeSav == 1)
                 {
                     // The key is the button number followed by "Name", e.g. button 3 reads
                     // "3Name".
                     TextSav.text = TextKeyb.text = PlayerPrefs.GetString(RuntimeServices.op_Addition(Bt, "Name"));
-                    x = 2;
+                    EtapeSav = 2;
                 }
 
                 // The text "enregistrement" confirms the name. Any other text is mirrored into the
@@ -79,11 +79,11 @@ public class BtSavKeyb : MonoBehaviour
         }
 
         // Only buttons inside the visible range get their image back when save mode ends.
-        if (x >= 1 && Bmenu.BtSav == 0 && Bt <= NbPartSav + 1)
+        if (EtapeSav >= 1 && Bmenu.BtSav == 0 && Bt <= NbPartSav + 1)
         {
             ImageBt = (Image)GetComponent(typeof(Image));
             ImageBt.enabled = true;
-            x = 0;
+            EtapeSav = 0;
         }
     }
 

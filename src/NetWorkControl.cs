@@ -12,7 +12,7 @@ public partial class NetWorkControl : MonoBehaviour
 	public RectTransform ListMatch;
 	public GameObject PrefabBtMatch;
 	
-	private  int i;
+	private  int NumBtMatch;
 	private float delailist;
 	
 	public NetworkManager manager;
@@ -115,15 +115,15 @@ public partial class NetWorkControl : MonoBehaviour
 		// that match in the list.
 		foreach (MatchInfoSnapshot match in manager.matches)
 		{
-			GameObject BtMatch = Instantiate(PrefabBtMatch) as GameObject ;
+			GameObject BtMatch = Instantiate(PrefabBtMatch);
 			BtMatch.transform.SetParent(ListMatch.transform);
 			BtMatch.transform.GetChild(1).GetComponent<Text>().text = match.name;
 			
-			BtMatch.transform.GetComponent<BText>().Bt = i;
-			i++;
+			BtMatch.transform.GetComponent<BText>().Bt = NumBtMatch;
+			NumBtMatch++;
 		}
 		// The counter is reset here so the next refill numbers its buttons from 0 again.
-		i = 0;
+		NumBtMatch = 0;
 	}
 	
 	/// <summary>

@@ -156,7 +156,7 @@ public partial class PlayerControl : NetworkBehaviour
 		// Commands run only on the server; on a client it logs the call and ignores it.
 		if (!NetworkServer.active)
 		{
-		    Debug.LogError((object) "Command CmdSetPlayName called on client.");
+		    Debug.LogError("Command CmdSetPlayName called on client.");
 		    return;
 		}
 		((PlayerControl) obj).CmdSetPlayName(reader.ReadString());
@@ -165,7 +165,7 @@ public partial class PlayerControl : NetworkBehaviour
 	{
 	   if (!NetworkServer.active)
 	   {
-	       Debug.LogError((object) "Command CmdSetPlayScore called on client.");
+	       Debug.LogError("Command CmdSetPlayScore called on client.");
 	       return;
 	   }
 	   ((PlayerControl) obj).CmdSetPlayScore((int) reader.ReadPackedUInt32());
@@ -174,7 +174,7 @@ public partial class PlayerControl : NetworkBehaviour
 	{
 	   if (!NetworkServer.active)
 	   {
-	       Debug.LogError((object) "Command CmdSetNbBille called on client.");
+	       Debug.LogError("Command CmdSetNbBille called on client.");
 	       return;
 	   }
 	   ((PlayerControl) obj).CmdSetNbBille((int) reader.ReadPackedUInt32());
@@ -212,36 +212,36 @@ public partial class PlayerControl : NetworkBehaviour
 		        writer.WritePackedUInt32((uint) IndexCoul);
 		        return true;
 		    }
-		    bool flag = false;
+		    bool wroteDirtyBits = false;
 		    if ((syncVarDirtyBits & 1u) != 0u)
 		    {
-		        if (!flag)
+		        if (!wroteDirtyBits)
 		        {
 		            writer.WritePackedUInt32(syncVarDirtyBits);
-		            flag = true;
+		            wroteDirtyBits = true;
 		        }
 		        writer.Write(playername);
 		    }
 		    if ((syncVarDirtyBits & 2u) != 0u)
 		    {
-		        if (!flag)
+		        if (!wroteDirtyBits)
 		        {
 		            writer.WritePackedUInt32(syncVarDirtyBits);
-		            flag = true;
+		            wroteDirtyBits = true;
 		        }
 		        writer.WritePackedUInt32((uint) playerscore);
 		    }
 		    if ((syncVarDirtyBits & 4u) != 0u)
 		    {
-		        if (!flag)
+		        if (!wroteDirtyBits)
 		        {
 		            writer.WritePackedUInt32(syncVarDirtyBits);
-		            flag = true;
+		            wroteDirtyBits = true;
 		        }
 		        writer.WritePackedUInt32((uint) IndexCoul);
 		    }
-		    if (!flag) writer.WritePackedUInt32(syncVarDirtyBits);
-		    return flag;
+		    if (!wroteDirtyBits) writer.WritePackedUInt32(syncVarDirtyBits);
+		    return wroteDirtyBits;
 	}
 	
 	
@@ -256,10 +256,10 @@ public partial class PlayerControl : NetworkBehaviour
 		  }
 		  // Fields must be read in the same order and under the same bits as OnSerialize writes
 		  // them.
-		  int num1 = (int) reader.ReadPackedUInt32();
-		  if ((num1 & 1) != 0) playername = reader.ReadString();
-		  if ((num1 & 2) != 0) playerscore = (int) reader.ReadPackedUInt32();
-		  if ((num1 & 4) != 0) IndexCoul = (int) reader.ReadPackedUInt32();
+		  int dirtyBits = (int) reader.ReadPackedUInt32();
+		  if ((dirtyBits & 1) != 0) playername = reader.ReadString();
+		  if ((dirtyBits & 2) != 0) playerscore = (int) reader.ReadPackedUInt32();
+		  if ((dirtyBits & 4) != 0) IndexCoul = (int) reader.ReadPackedUInt32();
 	}
 	
 }

@@ -16,15 +16,15 @@ public class Recepteur : MonoBehaviour
     private int uneFois = 0;
     private float Tps = 0;
     private float TpsAlarm = 0;
-    private int a = 0; // alternance de lumière
-    private int c; // permet de jouer qu'une seule fois
-	private int x1 = 0; // permet de gérer l'alarme du récepteur
+    private int Alterne = 0; // alternance de lumière
+    private int EtapeFin; // permet de jouer qu'une seule fois
+	private int AlarmAllum = 0; // permet de gérer l'alarme du récepteur
     /// <summary>
-    /// y1 is the wait between alarm flashes: it drops by 0.04 per flash down to 0.2, and 2 marks
+    /// DelaiAlarm is the wait between alarm flashes: it drops by 0.04 per flash down to 0.2, and 2 marks
     /// that the replay animation has started.
     /// </summary>
-    private float y1 = 1; // permet de gérer la puissance et la vitesse de l'alarme vers 2 ou vers 0.2
-    private float Z1 = 1f; // CLose Encounter of the 3rd kind
+    private float DelaiAlarm = 1; // permet de gérer la puissance et la vitesse de l'alarme vers 2 ou vers 0.2
+    private float NumNote = 1f; // CLose Encounter of the 3rd kind
 	private int OkConnect = 0; // Empêche de lancer Dp plusieurs fois
 
     // Update is called once per frame
@@ -33,16 +33,16 @@ public class Recepteur : MonoBehaviour
         // pour le retour à l'accueil
         if (Bmenu.TestSc == 3)
 			if (Bmenu.RePlay == 5)
-				if (y1 == 2)
+				if (DelaiAlarm == 2)
 				{
 	            	Tps = 0;
 	            	TpsAlarm = 0;
 	            	OkConnect = 0;
-	            	a = 0;
-	            	c = 0;
-					x1 = 0;
-	            	y1 = 1;
-	            	Z1 = 1f;
+	            	Alterne = 0;
+	            	EtapeFin = 0;
+					AlarmAllum = 0;
+	            	DelaiAlarm = 1;
+	            	NumNote = 1f;
 	            	uneFois = 0;
 					GetComponent<AudioSource>().pitch = 2.6f;
                 	// Volume 0 mutes the receptor until the round sounds raise it again.
@@ -64,30 +64,30 @@ public class Recepteur : MonoBehaviour
             {
                 if (Tps < Time.fixedTime) // Changemant de lumière
                 {
-                    if (a == 0)
+                    if (Alterne == 0)
                     {
-                        a = 1;
+                        Alterne = 1;
                         Sphere.GetComponent<Renderer>().material = DerMatBul[Tir.DerCoul];
                         Exploz = prefabExplozBul[Tir.DerCoul];
                     }
                     else
                     {
-                        a = 0;
+                        Alterne = 0;
                         Sphere.GetComponent<Renderer>().material = DerMatBul[7];
                     }
                     Tps = Time.fixedTime + 0.5f;
                 }
             }
-            // Under 20 on Crono the alarm speeds up: each flash is lit 0.2 s, then dark for y1, so
+            // Under 20 on Crono the alarm speeds up: each flash is lit 0.2 s, then dark for DelaiAlarm, so
             // the dark gap shrinks from 1 s toward 0.2 s.
             if (Bmenu.Crono < 20 && Bmenu.Fin == 0)
 				{
 					if (TpsAlarm < Time.fixedTime)
-						if (x1 == 0)
+						if (AlarmAllum == 0)
 						{
-							x1 = 1;
-							if (y1>0.2f)
-                            y1 -= 0.04f;
+							AlarmAllum = 1;
+							if (DelaiAlarm>0.2f)
+                            DelaiAlarm -= 0.04f;
 	                        Alarm.GetComponent<Renderer>().enabled = true;
 	                        Halo.GetComponent<Renderer>().enabled = true;
 	                        GetComponent<AudioSource>().Play();
@@ -100,10 +100,10 @@ public class Recepteur : MonoBehaviour
 						}
 						else
 						{
-							x1 = 0;
+							AlarmAllum = 0;
 	                        Alarm.GetComponent<Renderer>().enabled = false;
 	                        Halo.GetComponent<Renderer>().enabled = false;
-	                        TpsAlarm = Time.fixedTime + y1;
+	                        TpsAlarm = Time.fixedTime + DelaiAlarm;
 	                    }
 
 
@@ -202,9 +202,9 @@ public class Recepteur : MonoBehaviour
             if (Bmenu.AlarmTps >= Time.fixedTime)
             {
                 if (TpsAlarm < Time.fixedTime)
-                    if (x1 == 0)
+                    if (AlarmAllum == 0)
                     {
-                        x1 = 1;
+                        AlarmAllum = 1;
                         Alarm.GetComponent<Renderer>().enabled = true;
                         Halo.GetComponent<Renderer>().enabled = true;
                         Sphere.GetComponent<Renderer>().material = DerMatBul[3];
@@ -212,7 +212,7 @@ public class Recepteur : MonoBehaviour
                     }
                     else
                     {
-                        x1 = 0;
+                        AlarmAllum = 0;
                         Alarm.GetComponent<Renderer>().enabled = false;
                         Halo.GetComponent<Renderer>().enabled = false;
                         Sphere.GetComponent<Renderer>().material = DerMatBul[7];
@@ -221,37 +221,37 @@ public class Recepteur : MonoBehaviour
             }
             else
                 // Arrêt de l'alarme, Eteind les lumières
-                if (x1 == 1)
+                if (AlarmAllum == 1)
                 {
                     Alarm.GetComponent<Renderer>().enabled = false;
                     Halo.GetComponent<Renderer>().enabled = false;
                     Sphere.GetComponent<Renderer>().material = DerMatBul[7];
-                    x1 = 0;
+                    AlarmAllum = 0;
                 }
             if (Bmenu.Fin == 2 && Cam.OkCalibrage == 1) // Temps écoulé en mode 3DS
                 this.GetComponent<Animation>().Play("ReceptFP01");
         }
-		// c counts four frames: the first starts the animation and sound, the second and fourth
-		// spawn bursts. c is also PlayNoteFin's volume flag.
+		// EtapeFin counts four frames: the first starts the animation and sound, the second and fourth
+		// spawn bursts. EtapeFin is also PlayNoteFin's volume flag.
 		if (Bmenu.Fin == 3 || Bmenu.Fin == 4) // Jet de Confettis
-			if (c < 4  && Cam.OkCalibrage == 1)
+			if (EtapeFin < 4  && Cam.OkCalibrage == 1)
 	        {
-				c++;
-				if (c == 1)
+				EtapeFin++;
+				if (EtapeFin == 1)
 				{
                     this.GetComponent<Animation>().Play("ReceptFP");
 	                GetComponent<AudioSource>().volume = 0.3f;
 	                GetComponent<AudioSource>().pitch = 1f;
 	                GetComponent<AudioSource>().Play();
 	            }
-	            if (c == 2 || c == 4)
+	            if (EtapeFin == 2 || EtapeFin == 4)
 					Instantiate(prefabExplozBul[8], this.transform.position, new Quaternion(0, 0, 0, 0));
 	        }
-        // y1 = 2 makes the replay animation play once and arms the reset at the top.
+        // DelaiAlarm = 2 makes the replay animation play once and arms the reset at the top.
         if (Bmenu.RePlay >= 1 && Bmenu.RePlay<5)
-	        if (y1 != 2)
+	        if (DelaiAlarm != 2)
 			{
-	            y1 = 2;
+	            DelaiAlarm = 2;
 	            this.GetComponent<Animation>().Play("ReceptRePlay");
 			}
     }
@@ -265,24 +265,24 @@ public class Recepteur : MonoBehaviour
     }
     public virtual void PlayNoteFin() // permet de soumettre un son à la fin
     {
-        // Pitch rises 0.2 for four calls, then one call drops 0.2 and Z1 restarts at 1.
-        if (Z1 <= 3)
+        // Pitch rises 0.2 for four calls, then one call drops 0.2 and NumNote restarts at 1.
+        if (NumNote <= 3)
         {
-            Z1 = Z1 + 1;
+            NumNote = NumNote + 1;
             GetComponent<AudioSource>().pitch = GetComponent<AudioSource>().pitch + 0.2f;
         }
         else
         {
             GetComponent<AudioSource>().pitch = GetComponent<AudioSource>().pitch - 0.2f;
-            Z1 = 1;
+            NumNote = 1;
         }
-        if (c == 0)
+        if (EtapeFin == 0)
             GetComponent<AudioSource>().volume = GetComponent<AudioSource>().volume + 0.015f;
         // Volume rises 0.015 per note until it reaches 0.7, then falls 0.02 per note with no floor
         // here.
         if (GetComponent<AudioSource>().volume >= 0.7f)
-            c = 1;
-        if (c == 1)
+            EtapeFin = 1;
+        if (EtapeFin == 1)
             GetComponent<AudioSource>().volume = GetComponent<AudioSource>().volume - 0.02f;
 
         GetComponent<AudioSource>().Play();

@@ -8,26 +8,24 @@ public class VoyantC : MonoBehaviour
 	public int Allum;
 	public int Halo;
 	private int Dep;
-	private int x1;
+	private int AlarmAllum;
  	private float TpsAlarm;
  	private int stop;
 
 
 	public void Update() 
 	{
-		bool Stop=true;
-
 		// Resets the start state when a replay begins, so the first-pass setup runs again.
 		if(Bmenu.TestSc==3 && Bmenu.RePlay==5 && Dep!=0)
 		{
 			Dep=0;
-			x1=0;
+			AlarmAllum=0;
 			TpsAlarm=0;
 		}
 
 		// With one unlit target left, the last colour index is recorded once, as NumCoul-1, while
 		// DerCoul still holds -1.
-		if(Bmenu.NbVoyantEtein==1 && Allum==0 && GetComponent<Renderer>().enabled==Stop && Tir.DerCoul==-1 && Dep==1 && Bmenu.TestSc==0)
+		if(Bmenu.NbVoyantEtein==1 && Allum==0 && GetComponent<Renderer>().enabled && Tir.DerCoul==-1 && Dep==1 && Bmenu.TestSc==0)
 			Tir.DerCoul=NumCoul-1;
 
 		// Dep==0 runs this setup only once; setting Dep=1 at the end keeps the counters from being
@@ -126,26 +124,26 @@ public class VoyantC : MonoBehaviour
 
 				if(TpsAlarm>Time.fixedTime)
 				{
-					if(x1==0)
+					if(AlarmAllum==0)
 					{
 						if(Halo==0 || Allum==1)
 							GetComponent<Renderer>().enabled=true;
 						if(Allum==0)
 							GetComponent<Renderer>().enabled=false;
-						x1=1;
+						AlarmAllum=1;
 					}
 				}
 			}
 
 			if(TpsAlarm<Time.fixedTime)
 			{
-				if(x1==1)
+				if(AlarmAllum==1)
 				{
 					if(Halo==0 || Allum==1)
 						GetComponent<Renderer>().enabled=false;
 					if(Allum==0)
 						GetComponent<Renderer>().enabled=true;
-					x1=0;
+					AlarmAllum=0;
 					// Each completed phase raises the count; at 4 it is reset to 0, so a collision
 					// gives three light toggles.
 					Tir.VoyColli[NumCoul-1]+=1;
